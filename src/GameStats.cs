@@ -1,0 +1,18 @@
+using UnityEngine;
+
+/// <summary>
+/// Results of one run. The constructor takes streak, time survived and score, in that order.
+/// </summary>
+public struct GameStats
+{
+    public int Streak;
+    public float TimeSurvived;
+    public int Score;
+
+    public GameStats (int LSM, float TS, int S)
+    {
+        Streak = LSM;
+        TimeSurvived = TS;
+        Score = S;
+    }
+}

@@ -1,0 +1,79 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Looping version that scales all RectTransforms and fades all Images and Texts found under this
+/// object.
+/// </summary>
+public class UI_L_Curv_ScaleFade_R_TxT : JLoop
+{
+    public Image[] Img_Src;
+    public Text[] Img_Txt;
+    public RectTransform[] RT_Src;
+
+    public AnimationCurve AnimationCurve;
+
+    public Vector3[] Scale_Off;
+    public Vector3[] Scale_On;
+    Color Temp_Color;
+
+    public float[] Fade_Off;
+    public float[] Fade_On;
+    public float[] TFade_Off;
+    public float[] TFade_On;
+
+    protected override void Execute()
+    {
+        var Ratio = AnimationCurve.Evaluate(Progress);
+
+        for (int i = 0; i < RT_Src.Length; i++)
+        {
+            // Scale arrays are indexed in step with RT_Src. Link sizes them only when it fills
+            // RT_Src itself.
+            RT_Src[i].localScale = Vector3.LerpUnclamped(Scale_Off[i], Scale_On[i], Ratio);
+        }
+
+        for (int i = 0; i < Img_Src.Length; i++)
+        {
+            Temp_Color = Img_Src[i].color;
+            // Fade_Off and Fade_On follow Img_Src, and TFade_Off and TFade_On follow Img_Txt.
+            Temp_Color.a = Mathf.LerpUnclamped(Fade_Off[i], Fade_On[i], Ratio);
+            Img_Src[i].color = Temp_Color;
+        }
+
+        for (int i = 0; i < Img_Txt.Length; i++)
+        {
+            Temp_Color = Img_Txt[i].color;
+            Temp_Color.a = Mathf.LerpUnclamped(TFade_Off[i], TFade_On[i], Ratio);
+            Img_Txt[i].color = Temp_Color;
+        }
+    }
+
+    public override void Link()
+    {
+        // Ping-pong after 0.5 turns a single ease into a continuous back-and-forth.
+        if (AnimationCurve == null) { AnimationCurve = AnimationCurve.EaseInOut(0, 0, 0.5f, 1); AnimationCurve.postWrapMode = WrapMode.PingPong; }
+        // Each list's snapshot arrays are allocated together with the list, so lengths match. A
+        // list already assigned keeps whatever arrays it has.
+        if (RT_Src == null) { RT_Src = GetComponentsInChildren<RectTransform>(); Scale_Off = new Vector3[RT_Src.Length]; Scale_On = new Vector3[RT_Src.Length]; }
+        if (Img_Src == null) { Img_Src = GetComponentsInChildren<Image>(); Fade_Off = new float[Img_Src.Length]; Fade_On = new float[Img_Src.Length]; }
+        if (Img_Txt == null) { Img_Txt = GetComponentsInChildren<Text>(); TFade_Off = new float[Img_Txt.Length]; TFade_On = new float[Img_Txt.Length]; }
+    }
+
+    public override void SetOff()
+    {
+        // Writes into the existing arrays without resizing, so they must be at least as long as
+        // their lists.
+        for (int i = 0; i < RT_Src.Length; i++) { Scale_Off[i] = RT_Src[i].localScale; }
+        for (int i = 0; i < Img_Src.Length; i++) { Fade_Off[i] = Img_Src[i].color.a; }
+        for (int i = 0; i < Img_Txt.Length; i++) { TFade_Off[i] = Img_Txt[i].color.a; }
+    }
+
+    public override void SetOn()
+    {
+        // Same indexing rule as SetOff, applied to the on endpoints.
+        for (int i = 0; i < RT_Src.Length; i++) { Scale_On[i] = RT_Src[i].localScale; }
+        for (int i = 0; i < Img_Src.Length; i++) { Fade_On[i] = Img_Src[i].color.a; }
+        for (int i = 0; i < Img_Txt.Length; i++) { TFade_On[i] = Img_Txt[i].color.a; }
+    }
+}

@@ -1,0 +1,79 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+[ExecuteInEditMode]
+
+public class UI_T_Curv_ScaleFade_R : JToggle
+{
+	/// <summary>
+	/// Img_Src pairs with Fade_Off and Fade_On by index, and RT_Src pairs with the scale arrays by
+	/// index.
+	/// </summary>
+	public Image[] Img_Src;
+	public RectTransform[] RT_Src;
+	public Vector3[] Scale_Off;
+	public Vector3[] Scale_On;
+	Color Temp_Color;
+
+	public AnimationCurve AnimationCurve = AnimationCurve.EaseInOut(0, 0, 1, 1);
+
+	public float[] Fade_Off;
+	public float[] Fade_On;
+
+	protected override void Execute()
+	{
+		float s = AnimationCurve.Evaluate(Progress);
+		for (int x = 0; x < RT_Src.Length; x++)
+		{
+			RT_Src[x].localScale = Vector3.LerpUnclamped(Scale_Off[x], Scale_On[x], s);
+		}
+		for (int x = 0; x < Img_Src.Length; x++)
+		{
+			Temp_Color = Img_Src[x].color;
+			Temp_Color.a = Mathf.LerpUnclamped(Fade_Off[x], Fade_On[x], s);
+
+			Img_Src[x].color = Temp_Color;
+		}
+	}
+
+	public override void Link()
+	{
+		if (RT_Src == null)
+		{
+			// This includes the root, so children get the root's scale on top of their own.
+			RT_Src = GetComponentsInChildren<RectTransform>();
+			Scale_Off = new Vector3[RT_Src.Length];
+			Scale_On = new Vector3[RT_Src.Length];
+		}
+		if (Img_Src == null)
+		{
+			Img_Src = GetComponentsInChildren<Image>();
+			Fade_Off = new float[Img_Src.Length];
+			Fade_On = new float[Img_Src.Length];
+		}
+	}
+
+	public override void SetOff()
+	{
+		for (int x = 0; x < RT_Src.Length; x++)
+		{
+			Scale_Off[x] = RT_Src[x].localScale;
+		}
+		for (int x = 0; x < Img_Src.Length; x++)
+		{
+			Fade_Off[x] = Img_Src[x].color.a;
+		}
+	}
+
+	public override void SetOn()
+	{
+		for (int x = 0; x < RT_Src.Length; x++)
+		{
+			Scale_On[x] = RT_Src[x].localScale;
+		}
+		for (int x = 0; x < Img_Src.Length; x++)
+		{
+			Fade_On[x] = Img_Src[x].color.a;
+		}
+	}
+}
