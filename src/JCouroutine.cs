@@ -13,7 +13,7 @@ public static class JCouroutine
     /// drive the same value at once. Keep the returned enumerator and pass it back on the next
     /// call.
     /// </summary>
-    public static IEnumerator StartLerp(IEnumerator Existing, float From, float To, float Current, float Transition_Time,
+    public static IEnumerator StartLerp(this IEnumerator Existing, float From, float To, float Current, float Transition_Time,
     System.Action<float> Execute, System.Action On_End, MonoBehaviour _This)
     {
         Existing = StopIfNotNull(Existing, _This);
@@ -22,7 +22,7 @@ public static class JCouroutine
         return Existing;
     }
 
-    public static IEnumerator StartLerp(IEnumerator Existing, float From, float To, float Current, float Transition_Time,
+    public static IEnumerator StartLerp(this IEnumerator Existing, float From, float To, float Current, float Transition_Time,
     System.Action<float> Execute, MonoBehaviour _This)
     {
         Existing = StopIfNotNull(Existing, _This);
@@ -31,7 +31,7 @@ public static class JCouroutine
         return Existing;
     }
 
-    public static IEnumerator StartLerpUnscaled(IEnumerator Existing, float From, float To, float Current, float Transition_Time,
+    public static IEnumerator StartLerpUnscaled(this IEnumerator Existing, float From, float To, float Current, float Transition_Time,
     System.Action<float> Execute, MonoBehaviour _This)
     {
         Existing = StopIfNotNull(Existing, _This);
@@ -40,7 +40,7 @@ public static class JCouroutine
         return Existing;
     }
 
-    public static IEnumerator StartLerpUnscaled(IEnumerator Existing, float From, float To, float Current, float Transition_Time,
+    public static IEnumerator StartLerpUnscaled(this IEnumerator Existing, float From, float To, float Current, float Transition_Time,
     System.Action<float> Execute, System.Action On_End, MonoBehaviour _This)
     {
         Existing = StopIfNotNull(Existing, _This);
@@ -49,7 +49,7 @@ public static class JCouroutine
         return Existing;
     }
 
-    public static IEnumerator StartLerp(IEnumerator Existing, float From, float To, float Transition_Time,
+    public static IEnumerator StartLerp(this IEnumerator Existing, float From, float To, float Transition_Time,
     System.Action<float> Execute, System.Action On_End, MonoBehaviour _This)
     {
         Existing = StopIfNotNull(Existing, _This);
@@ -212,7 +212,7 @@ public static class JCouroutine
     /// Returns the same enumerator that was stopped. The callers above replace it straight
     /// afterwards.
     /// </summary>
-    public static IEnumerator StopIfNotNull(IEnumerator Existing, MonoBehaviour _This)
+    public static IEnumerator StopIfNotNull(this IEnumerator Existing, MonoBehaviour _This)
     {
         if (Existing != null)
             _This.StopCoroutine(Existing);
