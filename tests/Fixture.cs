@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Reflection;
 using UnityEngine;
+using Newtonsoft.Json.Linq;
 using Xunit;
 
 // The engine stand-in holds global state, so tests run one at a time.
@@ -24,6 +25,31 @@ namespace Tests
             UnityEngine.Random.InitState(1);
             ForgetSave();
         }
+
+        protected readonly StringWriter Output = new StringWriter();
+        protected Host.Session Game;
+
+        /// <summary>Starts the main scene as the host does, with this test's save folder.</summary>
+        protected Host.Session Launch(int seed = 1)
+        {
+            ForgetSave();
+            Game = new Host.Session(new Host.Options { SaveDir = SaveDir, Seed = seed }, Output);
+            return Game;
+        }
+
+        protected void Run(params string[] commands) { foreach (string c in commands) Game.Execute(c); }
+
+        protected JObject Save() { return JObject.Parse(File.ReadAllText(SaveFile)); }
+
+        /// <summary>Writes a save file as the game would, changed by edit.</summary>
+        protected void WriteSave(Action<UserData> edit)
+        {
+            UserData data = new UserData();
+            edit(data);
+            File.WriteAllText(SaveFile, data.ToJson());
+        }
+
+        protected static T Find<T>(string name) { return Host.Session.Find(name).GetComponent<T>(); }
 
         /// <summary>As if the app was started anew: the next access loads the save file.</summary>
         protected static void ForgetSave()

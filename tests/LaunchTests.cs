@@ -1,48 +1,58 @@
 using System;
-using System.IO;
-using Newtonsoft.Json.Linq;
 using UnityEngine;
 using Xunit;
 
 namespace Tests
 {
+    /// <summary>Job 1 (launch and save) and job 2 (audio toggle).</summary>
     public class LaunchTests : Fixture
     {
-        static void Launch()
-        {
-            Engine.AddScene("Main", () =>
-            {
-                new GameObject("Main Camera", typeof(Camera)).tag = "MainCamera";
-                new GameObject("GameController", typeof(GameController));
-            });
-            Engine.LoadScene("Main");
-        }
-
         [Fact]
-        public void FirstLaunchWritesDefaultSave()
+        public void FirstLaunchWritesDefaultsAndFadesTheMenuIn()
         {
             Launch();
-            JObject save = JObject.Parse(File.ReadAllText(SaveFile));
-            Assert.Equal(39, ((JArray)save["Shop"]["Stock"]).Count);
-            Assert.False((bool)save["Shop"]["Stock"][0]["Locked"]);
-            Assert.False((bool)save["TutorialCompleted"]);
-            Assert.Equal(0, (int)save["DaysPlayed"]);
+            Assert.Equal(39, ((Newtonsoft.Json.Linq.JArray)Save()["Shop"]["Stock"]).Count);
+            Assert.False((bool)Save()["Shop"]["Stock"][0]["Locked"]);
+            Assert.False((bool)Save()["TutorialCompleted"]);
+
+            Run("wait 1");
+            Assert.True(Host.Session.Visible(Host.Session.Find("Start")));
+            Assert.True(Host.Session.Visible(Host.Session.Find("Menu")));
+            Assert.True(Host.Session.Visible(Host.Session.Find("Settings")));
+            Assert.Null(Host.Session.Find("Tutorial"));
+            Assert.Empty(Engine.Errors);
         }
 
         [Fact]
         public void NewDayCountsOnceAndIsSaved()
         {
-            UserData old = new UserData();
-            old.LastDauOpened = DateTime.Now.AddDays(-1).ToString("dd/MM/yyyy");
-            old.DaysPlayed = 3;
-            File.WriteAllText(SaveFile, old.ToJson());
-
+            WriteSave(d => { d.LastDauOpened = DateTime.Now.AddDays(-1).ToString("dd/MM/yyyy"); d.DaysPlayed = 3; });
             Launch();
-            Assert.Equal(4, (int)JObject.Parse(File.ReadAllText(SaveFile))["DaysPlayed"]);
-
-            ForgetSave();
+            Assert.Equal(4, (int)Save()["DaysPlayed"]);
             Launch();
-            Assert.Equal(4, (int)JObject.Parse(File.ReadAllText(SaveFile))["DaysPlayed"]);
+            Assert.Equal(4, (int)Save()["DaysPlayed"]);
+        }
+
+        [Fact]
+        public void AudioToggleFlipsSavesAndSetsVolume()
+        {
+            Launch();
+            Run("wait 1", "click Audio");
+            Assert.False((bool)Save()["Settings"]["AudioOn"]);
+            Assert.Equal(0, AudioListener.volume);
+            Run("wait 1", "click Audio");
+            Assert.True((bool)Save()["Settings"]["AudioOn"]);
+            Assert.Equal(1, AudioListener.volume);
+        }
+
+        [Fact]
+        public void SavedAudioOffStartsMutedWithTheToggleHidden()
+        {
+            WriteSave(d => d.Settings.AudioOn = false);
+            Launch();
+            Run("wait 1");
+            Assert.Equal(0, AudioListener.volume);
+            Assert.False(Host.Session.Visible(Host.Session.Find("AudioOn")));
         }
     }
 }

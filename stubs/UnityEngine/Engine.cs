@@ -57,11 +57,17 @@ namespace UnityEngine
         }
         internal static void RequestScene(string name) { PendingScene = name; }
 
-        /// <summary>Marks a built object as a prefab asset: it gets no messages and only serves Instantiate.</summary>
-        public static GameObject MakePrefab(GameObject go)
+        /// <summary>Builds a prefab asset: it wakes for nothing, gets no messages and only serves Instantiate.</summary>
+        public static T Prefab<T>(Func<T> build) where T : Object
         {
+            bool was = Loading;
+            Loading = true;
+            T built;
+            try { built = build(); }
+            finally { Loading = was; }
+            GameObject go = built as GameObject ?? ((Component)(Object)built).gameObject;
             foreach (GameObject g in Hierarchy(go)) g.isAsset = true;
-            return go;
+            return built;
         }
 
         public static IEnumerable<GameObject> SceneObjects { get { return Objects.Where(o => !o.isAsset && !o.destroyed); } }
@@ -129,7 +135,7 @@ namespace UnityEngine
             foreach (MonoBehaviour mb in Behaviours.ToArray()) if (Live(mb)) Send(mb, message, arg);
         }
 
-        internal static void Guard(Action action)
+        public static void Guard(Action action)
         {
             try { action(); }
             catch (Exception e) { ReportError(e); }

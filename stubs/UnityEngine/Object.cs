@@ -87,6 +87,11 @@ namespace UnityEngine
         public Component AddComponent(Type type)
         {
             Component c = (Component)Activator.CreateInstance(type, true);
+            // The serializer never leaves an event field null.
+            for (Type t = type; t != typeof(Component); t = t.BaseType)
+                foreach (var f in t.GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly))
+                    if (typeof(Events.UnityEventBase).IsAssignableFrom(f.FieldType) && (f.IsPublic || f.IsDefined(typeof(SerializeField), true)) && f.GetValue(c) == null)
+                        f.SetValue(c, Activator.CreateInstance(f.FieldType));
             AttachComponent(c);
             if (c is MonoBehaviour mb) Engine.AddBehaviour(mb);
             if (activeInHierarchy) Engine.Wake(this);
@@ -103,6 +108,7 @@ namespace UnityEngine
         }
 
         public T GetComponent<T>() { return transform.GetComponent<T>(); }
+        public T[] GetComponents<T>() { return components.Where(c => !c.destroyed).OfType<T>().ToArray(); }
         public T GetComponentInChildren<T>() { return transform.GetComponentInChildren<T>(); }
         public T[] GetComponentsInChildren<T>() { return transform.GetComponentsInChildren<T>(); }
     }
@@ -157,7 +163,8 @@ namespace UnityEngine
 
     public class Behaviour : Component
     {
-        public bool enabled = true;
+        bool Enabled = true;
+        public bool enabled { get { return Enabled; } set { Enabled = value; } }
         public bool isActiveAndEnabled { get { return enabled && gameObject.activeInHierarchy; } }
     }
 
