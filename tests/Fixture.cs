@@ -49,6 +49,40 @@ namespace Tests
             File.WriteAllText(SaveFile, data.ToJson());
         }
 
+        /// <summary>
+        /// Plays like a person: steps out from under a tile about to land, and moves into the side of a
+        /// tile beside the player. Runs until done or the game seconds run out; true when done.
+        /// </summary>
+        protected bool PlayUntil(Func<bool> done, float seconds = 60, bool dodge = true, bool hit = true)
+        {
+            const float PlayerY = -3f;
+            for (float t = 0; t < seconds; t += Host.Session.FrameTime * 3)
+            {
+                if (done()) return true;
+                int lane = Player.Position_ID;
+                var tiles = Host.Session.Tiles();
+                Func<int, bool> beside = l => tiles.Exists(x => x.lane == l && Math.Abs(x.y - PlayerY) < 2.2f);
+                Func<int, bool> danger = l => tiles.Exists(x => x.lane == l && x.y - 2 > PlayerY - 0.5f && x.y - 2 < PlayerY + 2.2f);
+                string move = "wait " + (Host.Session.FrameTime * 3).ToString(System.Globalization.CultureInfo.InvariantCulture);
+                if (dodge && danger(lane))
+                {
+                    if (lane < 3 && !danger(lane + 1) && !beside(lane + 1)) move = "tap 0.8";
+                    else if (lane > 0 && !danger(lane - 1) && !beside(lane - 1)) move = "tap 0.2";
+                }
+                else if (hit && lane < 3 && beside(lane + 1)) move = "tap 0.8";
+                else if (hit && lane > 0 && beside(lane - 1)) move = "tap 0.2";
+                Game.Execute(move);
+                if (move.StartsWith("tap")) Game.Execute("wait 0.2");
+            }
+            return done();
+        }
+
+        protected static bool Shown(string name)
+        {
+            GameObject go = Host.Session.Find(name);
+            return go != null && Host.Session.Visible(go);
+        }
+
         protected static T Find<T>(string name) { return Host.Session.Find(name).GetComponent<T>(); }
 
         /// <summary>As if the app was started anew: the next access loads the save file.</summary>

@@ -151,6 +151,7 @@ namespace Host
 
             GameObject over = Ui("GameOver", root.transform);
             GameOverPanel panel = over.AddComponent<GameOverPanel>();
+            ui._GameOverPanel = panel;
             panel._Anim = Fade(over, false, .4f);
             GameObject records = Ui("Records", over.transform);
             panel.AllToggleParrent = records;
