@@ -100,6 +100,7 @@ public class GM_Classic : GameMode
     {
         Data_Controller.SaveData();
         UI.Destroy();
+        _TileFactory.GameOver();
         _Player.Destroy();
         // Leave the menu at normal speed whatever tempo or pause the run left behind.
         Time.timeScale = 1;

@@ -65,7 +65,7 @@ namespace Host
             Button start = Button("Start", canvas.transform, ui, "StartPressed");
             ui.StartButton = Pop(start.gameObject, false, .4f);
 
-            Button tutorial = Button("Tutorial", canvas.transform, game, "StartTutorial");
+            Button tutorial = Button("Tutorial", menu.transform, game, "StartTutorial");
             tutorial.gameObject.SetActive(false);
             ui.Tutorial = tutorial.gameObject;
 

@@ -1,0 +1,158 @@
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>Jobs 4, 5 and 7: the classic run, death and game over, pause and close.</summary>
+    public class ClassicTests : Fixture
+    {
+        static GM_Classic Mode { get { return (GM_Classic)Find<GameController>("GameController").Current_Mode; } }
+        static int Coins { get { return Data_Controller.CurrentUserData.Shop.CurrentCreddit; } }
+        static Player ThePlayer { get { return Find<Player>("Classic_Player(Clone)"); } }
+        static int Score { get { return (int)typeof(GM_Classic).GetField("Score", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Mode); } }
+        static string TextOf(string path) { return Host.Session.Find(path).GetComponent<Text>().text; }
+        static string Record(string panel, string part)
+        {
+            return Host.Session.Find(panel).GetComponentsInChildren<Text>().First(t => t.name == part).text;
+        }
+
+        void StartRun(int seed = 1)
+        {
+            WriteSave(d => d.TutorialCompleted = true);
+            Launch(seed);
+            Run("wait 1", "click Start", "wait 1");
+        }
+
+        [Fact]
+        public void RunScoresDiesShowsThePanelAndRestarts()
+        {
+            StartRun();
+            Run("wait 2");
+            var tiles = Host.Session.Tiles();
+            for (int i = 1; i < tiles.Count; i++) Assert.NotEqual(tiles[i - 1].lane, tiles[i].lane);
+            int lane = Player.Position_ID;
+            Run("tap 0.8", "wait 0.3");
+            Assert.Equal(lane + 1, Player.Position_ID);
+
+            Assert.True(PlayUntil(() => Coins >= 3, 60));
+            Assert.Contains(Engine.SceneObjects, o => o.name == "Label" && o.GetComponent<Text>().text == Score.ToString());
+            float speed = Time.timeScale;
+            Assert.True(PlayUntil(() => Time.timeScale < 0.5f, 30, dodge: false, hit: false));
+            int score = Score;
+            Run("wait 2");
+            Assert.Equal(0.1f, Time.timeScale, 3);
+            Assert.True(Shown("GameOver"));
+            Assert.Equal(score.ToString(), Record("Score", "Current"));
+            Assert.Equal(score, (int)Save()["ClassicMode"]["BestScore"]);
+
+            Run("click Restart", "wait 0.1");
+            Assert.Equal(1f, Time.timeScale);
+            Assert.Equal(0, Score);
+            Assert.False(Mode.Game_Over);
+            Assert.Empty(Engine.Errors);
+        }
+
+        [Fact]
+        public void MultiplierFollowsTheThresholdsAndAMissResetsIt()
+        {
+            StartRun();
+            Tile tile = Find<TileFactory>("TileFactory").Tile_Pool[0];
+            int[] hits = { 5, 6, 7, 20, 21, 50, 51, 101, 102, 110 };
+            int[] coins = { 5, 6, 8, 34, 37, 124, 128, 328, 333, 373 };
+            int done = 0;
+            for (int i = 0; i < hits.Length; i++)
+            {
+                while (done < hits[i]) { Mode.PlayerHitTile(tile, ThePlayer); done++; }
+                Assert.Equal(coins[i], Coins);
+                Assert.Equal(coins[i], Score);
+            }
+            Assert.Contains(Engine.SceneObjects, o => o.name == "Label" && o.GetComponent<Text>().text == "x2");
+            Mode.TileLeftScreen(tile);
+            Mode.PlayerHitTile(tile, ThePlayer);
+            Assert.Equal(374, Coins);
+        }
+
+        [Fact]
+        public void PatternsRaiseTheTempoAndStepTheBackground()
+        {
+            StartRun();
+            Material bg = (Material)Resources.Load("Materials/MAT_Test_BACKGROUND");
+            Color before = bg.GetColor("_Color");
+            Assert.True(PlayUntil(() => Time.timeScale > 1.05f, 20));
+            Assert.NotEqual(before, bg.GetColor("_Color"));
+        }
+
+        [Fact]
+        public void RecordsAreRaisedOnlyWhereBeaten()
+        {
+            WriteSave(d => { d.TutorialCompleted = true; d.ClassicMode.BestScore = 10; d.ClassicMode.Streak = 3; d.ClassicMode.TimeSurvived = 1000; });
+            Launch();
+            Run("wait 1", "click Start", "wait 1");
+            Tile tile = Find<TileFactory>("TileFactory").Tile_Pool[0];
+            for (int i = 0; i < 4; i++) Mode.PlayerHitTile(tile, ThePlayer);
+            Mode.PlayerDied(tile);
+            Run("wait 3");
+            Assert.Equal("4", Record("Score", "Current"));
+            Assert.Equal("10", Record("Score", "Best"));
+            Assert.Equal("-6", Record("Score", "Difference"));
+            Assert.Equal("+1", Record("Streak", "Difference"));
+            Assert.StartsWith("-", Record("Time", "Difference"));
+            Assert.Equal(10, (int)Save()["ClassicMode"]["BestScore"]);
+            Assert.Equal(4, (int)Save()["ClassicMode"]["Streak"]);
+            Assert.Equal(1000f, (float)Save()["ClassicMode"]["TimeSurvived"]);
+
+            Run("click Restart", "wait 0.5");
+            for (int i = 0; i < 12; i++) Mode.PlayerHitTile(tile, ThePlayer);
+            Mode.PlayerDied(tile);
+            Run("wait 3");
+            // Six hits at x1, then six at x2.
+            Assert.Equal("+8", Record("Score", "Difference"));
+            Assert.Equal(18, (int)Save()["ClassicMode"]["BestScore"]);
+        }
+
+        [Fact]
+        public void PauseStopsTimeAndContinueRampsBack()
+        {
+            StartRun();
+            Run("wait 1", "key Escape");
+            Assert.Equal(0f, Time.timeScale);
+            Run("wait 0.5");
+            Assert.True(Shown("PauseContinue"));
+            var frozen = Host.Session.Tiles();
+            Run("wait 1");
+            Assert.Equal(frozen, Host.Session.Tiles());
+            Run("click PauseContinue", "wait 0.1");
+            Assert.Equal(0.1f, Time.timeScale, 1);
+            PlayUntil(() => false, 7);
+            Assert.False(Mode.Game_Over);
+            Assert.InRange(Time.timeScale, 0.99f, 1.2f);
+            Assert.False(Shown("PauseContinue"));
+            Assert.NotEqual(frozen, Host.Session.Tiles());
+
+            Run("resume");
+            Assert.Equal(0f, Time.timeScale);
+        }
+
+        [Fact]
+        public void CloseReturnsToTheMenuAndStopsTheTiles()
+        {
+            StartRun();
+            Run("wait 1", "key Escape", "wait 0.5", "click Close", "wait 2");
+            Assert.True(Shown("Start"));
+            Assert.True(Shown("Tutorial"));
+            Assert.Equal(1f, Time.timeScale);
+            Assert.Empty(Host.Session.Tiles());
+            Assert.Null(Host.Session.Find("ClassicMode_UI(Clone)"));
+
+            Run("click Start", "wait 3.1");
+            Assert.InRange(Host.Session.Tiles().Count, 4, 6);
+
+            Run("key Escape", "wait 0.5", "click Close", "wait 1", "click Tutorial", "wait 1.5");
+            Assert.True(Shown("Stage0"));
+            Assert.Empty(Engine.Errors);
+        }
+    }
+}
