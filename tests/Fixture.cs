@@ -92,7 +92,7 @@ namespace Tests
                 typeof(Data_Controller).GetField(field, BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
         }
 
-        public void Dispose()
+        public virtual void Dispose()
         {
             Application.DataPath = null;
             try { Directory.Delete(SaveDir, true); } catch (IOException) { }

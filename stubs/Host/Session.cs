@@ -62,7 +62,6 @@ namespace Host
             if (options.SaveDir != null) Application.DataPath = options.SaveDir;
             if (options.RemoteFile != null) RemoteSettings.FilePath = options.RemoteFile;
             if (options.Seed.HasValue) UnityEngine.Random.InitState(options.Seed.Value);
-            Advertisement.NextResult = null;
             Assets.Register();
             Engine.AddScene("Main", MainScene.Build);
             Engine.LoadScene(options.Scene);
