@@ -69,7 +69,65 @@ namespace Host
             tutorial.gameObject.SetActive(false);
             ui.Tutorial = tutorial.gameObject;
 
+            Shop(canvas.transform, menu.transform);
             Go("UTILITY_CANVAS", null).AddComponent<UTILITY_CANVAS>();
+        }
+
+        /// <summary>The skin shop: a panel sliding in from the left, opened by a button or a swipe.</summary>
+        static void Shop(Transform canvas, Transform menu)
+        {
+            GameObject root = Ui("Shop", canvas);
+            ((RectTransform)root.transform).sizeDelta = new Vector2(Screen.width, Screen.height);
+            Shop_Controller shop = root.AddComponent<Shop_Controller>();
+
+            GameObject panel = Ui("ShopPanel", root.transform, typeof(CanvasGroup));
+            UI_T_Curv_MoveCanvasGroup slide = panel.AddComponent<UI_T_Curv_MoveCanvasGroup>();
+            slide.RT_Src = (RectTransform)panel.transform;
+            slide.CG_Src = panel.GetComponent<CanvasGroup>();
+            slide.Move_Off = new Vector3(-Screen.width, 0, 0);
+            slide.CanvasGroup_On = 1;
+            slide.RT_Src.anchoredPosition = slide.Move_Off;
+            slide.CG_Src.alpha = 0;
+            slide.On_PreShow.AddPersistentListener(shop, "OnPreShopOpen");
+            slide.On_Show.AddPersistentListener(shop, "OnShopOpen");
+            slide.On_Hide.AddPersistentListener(shop, "OnShowClosed");
+            shop.MainPanel = slide;
+
+            JSwipeToggle swipe = root.AddComponent<JSwipeToggle>();
+            swipe._TargetToggle = slide;
+            Button("ShopButton", menu, slide, "Show", "Shop");
+            Button("CloseShop", panel.transform, slide, "Hide", "Back");
+
+            shop.CurrentCreddit = Label("Coins", panel.transform, "");
+            GameObject holder = Ui("SkinHolder", panel.transform);
+            shop.CurrentSkinHolder = Pop(holder, false, .2f);
+            shop.Preview = Ui("Preview", holder.transform, typeof(Image)).GetComponent<Image>();
+
+            GameObject selection = Ui("Selection", panel.transform);
+            ShopSelectionButton select = selection.AddComponent<ShopSelectionButton>();
+            select._Anim = Pop(selection, false, .2f);
+            select._Text = Label("Condition", selection.transform, "");
+            select._Btn = Button("Unlock", selection.transform, shop, "AttemptToUnlcokcurrentSkin");
+            shop._SelectionButton = select;
+            shop._SelectionBlocker = Ui("Blocker", panel.transform, typeof(CanvasGroup)).GetComponent<CanvasGroup>();
+
+            GameObject content = Ui("Content", panel.transform);
+            shop.ContentHolder = (RectTransform)content.transform;
+            shop.ShopItemHolder = content.transform;
+            for (int i = 0; i < 39; i++)
+            {
+                GameObject itemObject = Ui("Item" + i, content.transform, typeof(Image));
+                UI_T_Curv_ColorChange highlight = itemObject.AddComponent<UI_T_Curv_ColorChange>();
+                highlight.Img_Src = itemObject.GetComponent<Image>();
+                highlight.ColorChange_Off = new Color(.5f, .5f, .5f, 1);
+                highlight.ColorChange_On = Color.white;
+                highlight.Img_Src.color = highlight.ColorChange_Off;
+                highlight.Transition_Time = .2f;
+                ShopItem item = itemObject.AddComponent<ShopItem>();
+                itemObject.AddComponent<Button>().onClick.AddPersistentListener(item, "Selected");
+                Ui("Icon", itemObject.transform, typeof(Image)).GetComponent<Image>().sprite = (Sprite)Resources.Load("PlayerSkins/" + i + "_S");
+                item.LockedIcon = Ui("Locked", itemObject.transform, typeof(Image));
+            }
         }
     }
 }
