@@ -98,7 +98,9 @@ namespace Tests
         {
             WriteSave(d => d.Shop.CurrentCreddit = 7);
             Launch();
-            Run("wait 1.5", "drag Shop 400 0", "wait 1");
+            Run("wait 1.5", "drag Shop 200 0", "wait 1");
+            Assert.False(Shown("ShopPanel"));
+            Run("drag Shop 400 0", "wait 1");
             Assert.True(Find<JToggle>("ShopPanel").Is_Open);
             Assert.Equal("Coins: 7", Find<Text>("Coins").text);
             Run("drag Shop -400 0", "wait 1");

@@ -64,6 +64,7 @@ namespace Host
             if (options.Seed.HasValue) UnityEngine.Random.InitState(options.Seed.Value);
             Assets.Register();
             Engine.AddScene("Main", MainScene.Build);
+            Engine.AddScene("Sandbox", SandboxScene.Build);
             Engine.LoadScene(options.Scene);
         }
 
