@@ -20,6 +20,15 @@ namespace Host
             return Go(name, parent, components.Append(typeof(RectTransform)).ToArray());
         }
 
+        /// <summary>The orthographic camera tagged MainCamera, looking at the origin.</summary>
+        public static Camera MainCamera()
+        {
+            GameObject go = Go("Main Camera", null, typeof(Camera));
+            go.tag = "MainCamera";
+            go.transform.position = new Vector3(0, 0, -10);
+            return go.GetComponent<Camera>();
+        }
+
         public static Text Label(string name, Transform parent, string text, float alpha = 1f)
         {
             Text t = Ui(name, parent).AddComponent<Text>();

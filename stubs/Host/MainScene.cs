@@ -10,10 +10,7 @@ namespace Host
     {
         public static void Build()
         {
-            GameObject camObject = Go("Main Camera", null, typeof(Camera));
-            camObject.tag = "MainCamera";
-            camObject.transform.position = new Vector3(0, 0, -10);
-            Camera cam = camObject.GetComponent<Camera>();
+            Camera cam = MainCamera();
 
             GameObject background = Go("Background", null, typeof(SpriteRenderer));
             background.GetComponent<SpriteRenderer>().sharedMaterial = (Material)Resources.Load("Materials/MAT_Test_BACKGROUND");

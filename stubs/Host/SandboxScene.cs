@@ -11,10 +11,7 @@ namespace Host
     {
         public static void Build()
         {
-            GameObject camObject = Go("Main Camera", null, typeof(Camera));
-            camObject.tag = "MainCamera";
-            camObject.transform.position = new Vector3(0, 0, -10);
-            Camera cam = camObject.GetComponent<Camera>();
+            Camera cam = MainCamera();
 
             UTILITY_CANVAS utility = Go("UTILITY_CANVAS", null).AddComponent<UTILITY_CANVAS>();
 

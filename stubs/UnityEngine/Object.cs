@@ -286,7 +286,7 @@ namespace UnityEngine
             {
                 foreach (var f in t.GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly))
                 {
-                    if (f.IsNotSerialized || typeof(Delegate).IsAssignableFrom(f.FieldType)) continue;
+                    if (f.IsDefined(typeof(NonSerializedAttribute), false) || typeof(Delegate).IsAssignableFrom(f.FieldType)) continue;
                     bool ownType = t.Assembly == typeof(Object).Assembly;
                     if (!ownType && !f.IsPublic && !f.IsDefined(typeof(SerializeField), true)) continue;
                     f.SetValue(to, CopyValue(f.GetValue(from), map));
