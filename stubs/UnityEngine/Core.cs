@@ -20,17 +20,13 @@ namespace UnityEngine
         public static float deltaTime { get; private set; }
         public static float unscaledDeltaTime { get; private set; }
         public static float smoothDeltaTime { get { return deltaTime; } }
-        public static float time { get; private set; }
-        public static float unscaledTime { get; private set; }
 
         internal static void Advance(float unscaled)
         {
             unscaledDeltaTime = unscaled;
             deltaTime = unscaled * timeScale;
-            time += deltaTime;
-            unscaledTime += unscaled;
         }
-        internal static void Reset() { timeScale = 1; deltaTime = unscaledDeltaTime = time = unscaledTime = 0; }
+        internal static void Reset() { timeScale = 1; deltaTime = unscaledDeltaTime = 0; }
     }
 
     public enum KeyCode { None = 0, Space = 32, Escape = 27, LeftArrow = 276, RightArrow = 275 }
@@ -205,8 +201,6 @@ namespace UnityEngine
         }
         public static float GetFloat(string key) { return (float)Read(key); }
         public static int GetInt(string key) { return (int)Read(key); }
-        /// <summary>Reads the file again and tells the subscribers.</summary>
-        public static void ForceUpdate() { Updated?.Invoke(); }
     }
 }
 

@@ -23,8 +23,6 @@ namespace UnityEngine.Events
         List<Call> Calls = new List<Call>();
 
         protected void Add(Delegate listener) { Calls.Add(new Call { Target = listener.Target, Method = listener.Method }); }
-        protected void Remove(Delegate listener) { Calls.RemoveAll(c => c.Target == listener.Target && c.Method == listener.Method); }
-        public void RemoveAllListeners() { Calls.Clear(); }
 
         /// <summary>A scene's wiring: calls the named method or property setter on target with fixed arguments.</summary>
         public void AddPersistentListener(Object target, string method, params object[] args)
@@ -61,7 +59,6 @@ namespace UnityEngine.Events
     public class UnityEvent : UnityEventBase
     {
         public void AddListener(UnityAction call) { Add(call); }
-        public void RemoveListener(UnityAction call) { Remove(call); }
         public void Invoke() { InvokeAll(new object[0]); }
     }
 
@@ -69,7 +66,6 @@ namespace UnityEngine.Events
     public class UnityEvent<T0> : UnityEventBase
     {
         public void AddListener(UnityAction<T0> call) { Add(call); }
-        public void RemoveListener(UnityAction<T0> call) { Remove(call); }
         public void Invoke(T0 arg0) { InvokeAll(new object[] { arg0 }); }
     }
 }
