@@ -60,9 +60,14 @@ namespace Tests
         {
             StartRun();
             Tile tile = Find<TileFactory>("TileFactory").Tile_Pool[0];
+            Run("tap 0.2");
+            int lane = Player.Position_ID;
+            Run("tap 0.8");
+            Mode.PlayerHitTile(tile, ThePlayer);
+            Assert.Equal(lane, Player.Position_ID);
             int[] hits = { 5, 6, 7, 20, 21, 50, 51, 101, 102, 110 };
             int[] coins = { 5, 6, 8, 34, 37, 124, 128, 328, 333, 373 };
-            int done = 0;
+            int done = 1;
             for (int i = 0; i < hits.Length; i++)
             {
                 while (done < hits[i]) { Mode.PlayerHitTile(tile, ThePlayer); done++; }
@@ -70,7 +75,8 @@ namespace Tests
                 Assert.Equal(coins[i], Score);
             }
             Assert.Contains(Engine.SceneObjects, o => o.name == "Label" && o.GetComponent<Text>().text == "x2");
-            Mode.TileLeftScreen(tile);
+            // A tile falling past into the death zone resets the multiplier.
+            Assert.True(PlayUntil(() => Engine.SceneObjects.Any(o => o.name == "Label" && o.GetComponent<Text>().text == "x1"), 20, hit: false));
             Mode.PlayerHitTile(tile, ThePlayer);
             Assert.Equal(374, Coins);
         }
