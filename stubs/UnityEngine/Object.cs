@@ -125,11 +125,6 @@ namespace UnityEngine
             foreach (Component c in go.components) if (c is T t && !c.destroyed) return t;
             return default(T);
         }
-        public Component GetComponent(Type type)
-        {
-            foreach (Component c in go.components) if (type.IsInstanceOfType(c) && !c.destroyed) return c;
-            return null;
-        }
         public T GetComponentInChildren<T>()
         {
             T[] all = GetComponentsInChildren<T>();

@@ -103,7 +103,8 @@ namespace UnityEngine
         internal static void Step()
         {
             List<Collider2D> all = Live();
-            Touching.RemoveWhere(p => !all.Contains(p.Item1) || !all.Contains(p.Item2));
+            HashSet<Collider2D> live = new HashSet<Collider2D>(all);
+            Touching.RemoveWhere(p => !live.Contains(p.Item1) || !live.Contains(p.Item2));
             for (int i = 0; i < all.Count; i++)
                 for (int j = i + 1; j < all.Count; j++)
                 {
