@@ -9,7 +9,6 @@ namespace Tests
     /// <summary>Jobs 4, 5 and 7: the classic run, death and game over, pause and close.</summary>
     public class ClassicTests : Fixture
     {
-        static GM_Classic Mode { get { return (GM_Classic)Find<GameController>("GameController").Current_Mode; } }
         static int Coins { get { return Data_Controller.CurrentUserData.Shop.CurrentCreddit; } }
         static Player ThePlayer { get { return Find<Player>("Classic_Player(Clone)"); } }
         static int Score { get { return (int)typeof(GM_Classic).GetField("Score", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Mode); } }
@@ -59,7 +58,7 @@ namespace Tests
         public void MultiplierFollowsTheThresholdsAndAMissResetsIt()
         {
             StartRun();
-            Tile tile = Find<TileFactory>("TileFactory").Tile_Pool[0];
+            Tile tile = FirstTile;
             Run("tap 0.2");
             int lane = Player.Position_ID;
             Run("tap 0.8");
@@ -97,7 +96,7 @@ namespace Tests
             WriteSave(d => { d.TutorialCompleted = true; d.ClassicMode.BestScore = 10; d.ClassicMode.Streak = 3; d.ClassicMode.TimeSurvived = 1000; });
             Launch();
             Run("wait 1", "click Start", "wait 1");
-            Tile tile = Find<TileFactory>("TileFactory").Tile_Pool[0];
+            Tile tile = FirstTile;
             for (int i = 0; i < 4; i++) Mode.PlayerHitTile(tile, ThePlayer);
             Mode.PlayerDied(tile);
             Run("wait 3");

@@ -83,6 +83,10 @@ namespace Tests
             return go != null && Host.Session.Visible(go);
         }
 
+        protected static GM_Classic Mode { get { return (GM_Classic)Find<GameController>("GameController").Current_Mode; } }
+        /// <summary>The factory's first tile, for driving the mode's hit and death calls directly.</summary>
+        protected static Tile FirstTile { get { return Find<TileFactory>("TileFactory").Tile_Pool[0]; } }
+
         protected static T Find<T>(string name) { return Host.Session.Find(name).GetComponent<T>(); }
 
         /// <summary>As if the app was started anew: the next access loads the save file.</summary>

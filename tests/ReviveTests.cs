@@ -8,7 +8,6 @@ namespace Tests
     /// <summary>Job 6 (revive by coins or rewarded ad) and job 8 (remote tuning).</summary>
     public class ReviveTests : Fixture
     {
-        static GM_Classic Mode { get { return (GM_Classic)Find<GameController>("GameController").Current_Mode; } }
 
         void DieWithCoins(int coins, string remote = null)
         {
@@ -16,7 +15,7 @@ namespace Tests
             if (remote != null) File.WriteAllText(RemoteSettings.FilePath = Path.Combine(SaveDir, "remote.json"), remote);
             Launch();
             Run("wait 1", "click Start", "wait 1.5");
-            Mode.PlayerDied(Find<TileFactory>("TileFactory").Tile_Pool[0]);
+            Mode.PlayerDied(FirstTile);
             Run("wait 3");
             Assert.True(Shown("GameOver"));
         }
@@ -61,7 +60,7 @@ namespace Tests
 
             Run("click Continue", "wait 1");
             Assert.False(Mode.Game_Over);
-            Mode.PlayerDied(Find<TileFactory>("TileFactory").Tile_Pool[0]);
+            Mode.PlayerDied(FirstTile);
             Run("wait 3");
             Assert.False(Shown("Advert"));
         }
