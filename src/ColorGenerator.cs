@@ -111,7 +111,7 @@ public class ColorGenerator
         if(++DimCounter >= DimLevel)
         {
             Color_Values[2] -= ValueTopDeviationAngle;
-            Color_Values[4] = Mathf.Clamp(Color_Values[4] += BottomSaturationIncrease, 0, 3);
+            Color_Values[4] = Mathf.Clamp(Color_Values[4] += BottomSaturationIncrease, 0, 1);
             Color_Values[5] -= ValueBottomDeviationAngle;
         }
 
@@ -123,7 +123,7 @@ public class ColorGenerator
         }
         
 
-        NextColor[0] = Color.HSVToRGB(Color_Values[0], Color_Values[2], Color_Values[2]);
+        NextColor[0] = Color.HSVToRGB(Color_Values[0], Color_Values[1], Color_Values[2]);
         NextColor[1] = Color.HSVToRGB(Color_Values[3], Color_Values[4], Color_Values[5]);
 
         NextColor[2] = GetOpposite(Color_Values[0], 1, 1);
@@ -154,8 +154,7 @@ public class ColorGenerator
         C3.y = Mathf.Abs(C1.y + C2.y) / 2;
         C3.z = Mathf.Abs(C1.z + C2.z) / 2;
 
-        Color.HSVToRGB(C3.x, C3.y, C3.z);
-        return CurrentColors[1];
+        return Color.HSVToRGB(C3.x, C3.y, C3.z);
     }
 
     public Color GetOpposite()

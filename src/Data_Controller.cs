@@ -39,7 +39,6 @@ public class Data_Controller
             if (_instance == null)
             {
                 _instance = new Data_Controller();
-                _CurrentUserData = new UserData();
             }
 
             return _instance;

@@ -98,6 +98,7 @@ public class GM_Classic : GameMode
     #endregion
     public override void Destroy()
     {
+        UnityEngine.RemoteSettings.Updated -= RemoteSettingsUpdated;
         Data_Controller.SaveData();
         UI.Destroy();
         _TileFactory.GameOver();
@@ -169,10 +170,10 @@ public class GM_Classic : GameMode
         {
             Tempo += TempoAcceleration;
             // The target speed stays between 1 and Max_Speed, and the ramp to it takes 0.25.
-            Tempo = Mathf.Clamp(Tempo + TempoAcceleration, 1, Max_Speed);
+            Tempo = Mathf.Clamp(Tempo, 1, Max_Speed);
             float currenttempo = Time.timeScale;
             TIME_Lerper = TIME_Lerper.StartLerpUnscaled(currenttempo, Tempo,
-                currenttempo, .25f,
+                0, .25f,
                 (x) => { Time.timeScale = x; }
                 , _Mono);
         }
@@ -242,7 +243,7 @@ public class GM_Classic : GameMode
         float currenttempo = Time.timeScale;
         // Slow to 0.1 over 0.5, then show the results through PlayerDied().
         TIME_Lerper = TIME_Lerper.StartLerp(currenttempo, .1f,
-            currenttempo, .5f,
+            0, .5f,
             (x) => { Time.timeScale = x; }, () => { PlayerDied(); }
             , _Mono);
 
@@ -290,7 +291,7 @@ public class GM_Classic : GameMode
         }
         Data_Controller.CurrentUserData.ClassicMode = ModeData;
         Data_Controller.SaveData();
-        CurrentStats = new GameStats(CurrentSustainedMultiplayer, (float)Time.TotalSeconds, Score);
+        CurrentStats = new GameStats(LongestSustainedMultiplayer, (float)Time.TotalSeconds, Score);
         return Stats;
     }
     public void Continue()
@@ -303,7 +304,7 @@ public class GM_Classic : GameMode
             _TileFactory.StartGame(false);
             var OldTime = SpeedBeforeDeath;
             TIME_Lerper = TIME_Lerper.StartLerpUnscaled(.1f, OldTime,
-                OldTime, 6,
+                0, 6,
                 (x) => { Time.timeScale = x; }
                 , _Mono);
         }
@@ -312,7 +313,7 @@ public class GM_Classic : GameMode
             // A paused run ramps from 0.1 back to the speed saved at pause.
             var OldTime = SpeedBeforePause;
             TIME_Lerper = TIME_Lerper.StartLerpUnscaled(.1f, OldTime,
-                OldTime, 6,
+                0, 6,
                 (x) => { Time.timeScale = x; }
                 , _Mono);
         }

@@ -146,7 +146,7 @@ public class GM_ClassicTUTORIAL : GameMode
         _T.Show(() => { PlayerDied(); });
         float currenttempo = Time.timeScale;
         TIME_Lerper = TIME_Lerper.StartLerp(currenttempo, .1f,
-            currenttempo, .5f,
+            0, .5f,
             (x) => { Time.timeScale = x; }
             , _Mono);
     }
@@ -157,7 +157,7 @@ public class GM_ClassicTUTORIAL : GameMode
 
         // Ramp from 0.1 back to normal speed over 0.5.
         TIME_Lerper = TIME_Lerper.StartLerpUnscaled(.1f, 1f,
-        .1f, .5f,
+        0, .5f,
         (x) => { Time.timeScale = x; }, () => { Game_Over = false; }
         , _Mono);
     }

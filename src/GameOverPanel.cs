@@ -59,6 +59,7 @@ public class GameOverPanel : MonoBehaviour
     {
         NewUnlockedShow.QuickHide();
         NewUnlockedText.QuickHide();
+        _NewUnlocked.Clear();
         if (_NewUnlocked.CheckNewUnlocked())
         {
             NewUnlockedShow.ShowUnscaled();

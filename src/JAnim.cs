@@ -164,7 +164,7 @@ public class JAnim : JamAnimationBase.JAnimation_Base
     protected bool CheckCurrentCondition(bool ForceKill = false)
     {
         //If this game is not active forget it
-        if (!gameObject.activeSelf) return false;
+        if (!gameObject.activeInHierarchy) return false;
         //If transitioner is null most likely nothing executed just showed normally
         if (Transitioner == null) return true;
 

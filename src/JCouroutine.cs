@@ -99,9 +99,8 @@ public static class JCouroutine
     static IEnumerator Lerp_IE(float From, float To, float Current, float Transition_Time, System.Action<float> Execute, System.Action On_End)
     {
         float value = Mathf.Lerp(From, To, Current);
-        // This maps the blended value, not the fraction, back onto the time range. Example: From
-        // 0, To 1, Current 0.5, time 2 gives value 0.5 and a start time of 0.25, not 1.
-        float Elapsed_Time = Mathf.InverseLerp(0, Transition_Time, value);
+        // The fraction maps onto the time range. Example: Current 0.5 and time 2 start at 1.
+        float Elapsed_Time = Current * Transition_Time;
         // Time is added before the test, so Execute never sees From itself. A Transition_Time of
         // zero or less skips the loop and jumps straight to To.
         while ((Elapsed_Time += Time.deltaTime) < Transition_Time)
@@ -123,7 +122,7 @@ public static class JCouroutine
     static IEnumerator LerpUnscaled_IE(float From, float To, float Current, float Transition_Time, System.Action<float> Execute, System.Action On_End)
     {
         float value = Mathf.Lerp(From, To, Current);
-        float Elapsed_Time = Mathf.InverseLerp(0, Transition_Time, value);
+        float Elapsed_Time = Current * Transition_Time;
         while ((Elapsed_Time += Time.unscaledDeltaTime) < Transition_Time)
         {
             value = Mathf.Lerp(From, To, Elapsed_Time / Transition_Time);

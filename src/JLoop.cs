@@ -163,7 +163,7 @@ public class JLoop:JamAnimationBase.JAnimation_Base
         }
 
         // An inactive object cannot start coroutines, so the request is discarded.
-        if (!gameObject.activeSelf)
+        if (!gameObject.activeInHierarchy)
         {
             return;
         }

@@ -112,16 +112,13 @@ public class JToggle : JamAnimationBase.JAnimation_Base
 
     #region Timed
 
-    /// <summary>
-    /// _Time is not passed on, so this runs with the same duration as the untimed Show.
-    /// </summary>
     public void Show(float _Time)
     {
         //Invoke the Pre Callbacks Events
         On_PreShow.Invoke();
         //Transitions with Default Callbacks
         //On_Show can be muted by calling the NoCallbacks variant
-        ExecuteTransition(Transition_IE(0, 1, On_Show.Invoke));
+        ExecuteTransition(Transition_IE(0, 1, _Time, On_Show.Invoke));
         //Status
         Is_Open = true;
     }
@@ -131,35 +128,32 @@ public class JToggle : JamAnimationBase.JAnimation_Base
         On_PreShow.Invoke();
         //Transitions with Temporal Callbacks
         //On_Show can be muted by calling the NoCallbacks variant
-        ExecuteTransition(Transition_IE(0, 1, _OnTemmpShow));
+        ExecuteTransition(Transition_IE(0, 1, _Time, _OnTemmpShow));
         //Status
         Is_Open = true;
     }
     public void ShowNoCallbacks(float _Time, Action _OnTemmpShow)
     {
         //Transitions with Temporal Callbacks
-        ExecuteTransition(Transition_IE(0, 1, _OnTemmpShow));
+        ExecuteTransition(Transition_IE(0, 1, _Time, _OnTemmpShow));
         //Status
         Is_Open = true;
     }
     public void ShowNoCallbacks(float _Time)
     {
         //Transitions with NO Temporal Callbacks
-        ExecuteTransition(Transition_IE(0, 1, null));
+        ExecuteTransition(Transition_IE(0, 1, _Time, null));
         //Status
         Is_Open = true;
     }
 
-    /// <summary>
-    /// _Time is not passed on here either, so the duration matches the untimed Hide.
-    /// </summary>
     public void Hide(float _Time)
     {
         //Invoke the Pre Callbacks Events
         On_PreHide.Invoke();
         //Transitions with Default Callbacks
         //On_Hide can be muted by calling the NoCallbacks variant
-        ExecuteTransition(Transition_IE(1, 0, On_Hide.Invoke));
+        ExecuteTransition(Transition_IE(1, 0, _Time, On_Hide.Invoke));
         //Status
         Is_Open = false;
     }
@@ -168,20 +162,17 @@ public class JToggle : JamAnimationBase.JAnimation_Base
         //Invoke the Pre Callbacks Events
         On_PreHide.Invoke();
         //Transitions with Temporal Callbacks
-        ExecuteTransition(Transition_IE(1, 0, _OnTempHide));
+        ExecuteTransition(Transition_IE(1, 0, _Time, _OnTempHide));
         //Status
         Is_Open = false;
     }
     public void HideNoCallbacks(float _Time, Action _OnTempHide)
     {
         //Transitions with Temporal Callbacks
-        ExecuteTransition(Transition_IE(1, 0, _OnTempHide));
+        ExecuteTransition(Transition_IE(1, 0, _Time, _OnTempHide));
         //Status
         Is_Open = false;
     }
-    /// <summary>
-    /// The only timed variant here that forwards _Time to the transition.
-    /// </summary>
     public void HideNoCallbacks(float _Time)
     {
         //Transitions with NO Temporal Callbacks
@@ -316,7 +307,8 @@ public class JToggle : JamAnimationBase.JAnimation_Base
         //If progress is at 0 and _target is more than 0, it means we entered a transition and we wanna invoke on PRE SHOW
         if (Progress <= 0 && _Target > 0)
             On_PreShow?.Invoke();
-        else if (Progress >= 1 && _Target < 1)
+        // A target of 0 or less goes through Hide, which fires On_PreHide itself.
+        else if (Progress >= 1 && _Target < 1 && _Target > 0)
             On_PreHide?.Invoke();
 
 
@@ -464,7 +456,7 @@ public class JToggle : JamAnimationBase.JAnimation_Base
     protected bool CheckCurrentCondition(bool ForceKill = false)
     {
         //If this game is not active forget it
-        if (!this.gameObject.activeSelf) return false;
+        if (!this.gameObject.activeInHierarchy) return false;
         //If transitioner is null most likely nothing executed just showed normally
         if (Transitioner == null) return true;
 

@@ -20,7 +20,7 @@ public class PlayerSkin : MonoBehaviour
     {
         MainCollider = GetComponent<Collider2D>();
         _P = GetComponentInParent<Player>();
-        Temp = new RaycastHit2D[1];
+        Temp = new RaycastHit2D[10];
     }
      
 
@@ -31,7 +31,7 @@ public class PlayerSkin : MonoBehaviour
     Ray2D _Ray;
     public void Raycast(Vector2 Direction)
     {
-        // Temp holds one hit, so at most the nearest hit along the ray is looked at.
+        // Temp holds up to ten hits, nearest first, so a non-tile in front can be passed over.
         int _C = MainCollider.Raycast(Direction, Temp, CastDistance);
 
         if (_C > 0)

@@ -35,7 +35,8 @@ public class ShowAndFollowUI : MonoBehaviour
     }
     public void Show(Transform Target)
     {
-
+        // An untimed show is not cut short by the timer of an earlier timed one.
+        JCouroutine.StopIfNotNull(ref Timer, this);
 
         _Target = Target;
 

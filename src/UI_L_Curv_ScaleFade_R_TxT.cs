@@ -53,11 +53,14 @@ public class UI_L_Curv_ScaleFade_R_TxT : JLoop
     {
         // Ping-pong after 0.5 turns a single ease into a continuous back-and-forth.
         if (AnimationCurve == null) { AnimationCurve = AnimationCurve.EaseInOut(0, 0, 0.5f, 1); AnimationCurve.postWrapMode = WrapMode.PingPong; }
-        // Each list's snapshot arrays are allocated together with the list, so lengths match. A
-        // list already assigned keeps whatever arrays it has.
-        if (RT_Src == null) { RT_Src = GetComponentsInChildren<RectTransform>(); Scale_Off = new Vector3[RT_Src.Length]; Scale_On = new Vector3[RT_Src.Length]; }
-        if (Img_Src == null) { Img_Src = GetComponentsInChildren<Image>(); Fade_Off = new float[Img_Src.Length]; Fade_On = new float[Img_Src.Length]; }
-        if (Img_Txt == null) { Img_Txt = GetComponentsInChildren<Text>(); TFade_Off = new float[Img_Txt.Length]; TFade_On = new float[Img_Txt.Length]; }
+        // Each list's snapshot arrays are sized to the list, gathered here or assigned by hand, so
+        // lengths match; recorded values stay.
+        if (RT_Src == null) RT_Src = GetComponentsInChildren<RectTransform>();
+        System.Array.Resize(ref Scale_Off, RT_Src.Length); System.Array.Resize(ref Scale_On, RT_Src.Length);
+        if (Img_Src == null) Img_Src = GetComponentsInChildren<Image>();
+        System.Array.Resize(ref Fade_Off, Img_Src.Length); System.Array.Resize(ref Fade_On, Img_Src.Length);
+        if (Img_Txt == null) Img_Txt = GetComponentsInChildren<Text>();
+        System.Array.Resize(ref TFade_Off, Img_Txt.Length); System.Array.Resize(ref TFade_On, Img_Txt.Length);
     }
 
     public override void SetOff()

@@ -38,9 +38,10 @@ public class UI_T_Curv_Fade_R : JToggle
 			// Runs only while Img_Src is null, so relinking never overwrites recorded alphas; the
 			// new arrays start at alpha 0 until SetOff and SetOn record them.
 			Img_Src = GetComponentsInChildren<Image>();
-			Fade_Off = new float[Img_Src.Length];
-			Fade_On = new float[Img_Src.Length];
 		}
+		// A list assigned by hand gets value arrays of its length too; recorded values stay.
+		System.Array.Resize(ref Fade_Off, Img_Src.Length);
+		System.Array.Resize(ref Fade_On, Img_Src.Length);
 	}
 
 	public override void SetOff()

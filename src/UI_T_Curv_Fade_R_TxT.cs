@@ -46,17 +46,18 @@ public class UI_T_Curv_Fade_R_TxT : JToggle
 		if (Img_Src == null)
 		{
 			Img_Src = GetComponentsInChildren<Image>();
-			Fade_Off = new float[Img_Src.Length];
-			Fade_On = new float[Img_Src.Length];
 		}
+		// A list assigned by hand gets value arrays of its length too; recorded values stay.
+		System.Array.Resize(ref Fade_Off, Img_Src.Length);
+		System.Array.Resize(ref Fade_On, Img_Src.Length);
 		// Text linking is checked apart from Image linking, so one list can be filled by hand
 		// while the other is gathered automatically.
-		if(Img_Txt == null)
+		if (Img_Txt == null)
 		{
 			Img_Txt = GetComponentsInChildren<Text>();
-			TFade_Off = new float[Img_Txt.Length];
-			TFade_On = new float[Img_Txt.Length];
 		}
+		System.Array.Resize(ref TFade_Off, Img_Txt.Length);
+		System.Array.Resize(ref TFade_On, Img_Txt.Length);
 	}
 
 	public override void SetOff()

@@ -44,15 +44,16 @@ public class UI_T_Curv_MoveFade_R : JToggle
 			// GetComponentsInChildren includes this object's own RectTransform, so the root moves
 			// along with every child.
 			RT_Src = GetComponentsInChildren<RectTransform>();
-			Move_Off = new Vector3[RT_Src.Length];
-			Move_On = new Vector3[RT_Src.Length];
 		}
+		// A list assigned by hand gets value arrays of its length too; recorded values stay.
+		System.Array.Resize(ref Move_Off, RT_Src.Length);
+		System.Array.Resize(ref Move_On, RT_Src.Length);
 		if (Img_Src == null)
 		{
 			Img_Src = GetComponentsInChildren<Image>();
-			Fade_Off = new float[Img_Src.Length];
-			Fade_On = new float[Img_Src.Length];
 		}
+		System.Array.Resize(ref Fade_Off, Img_Src.Length);
+		System.Array.Resize(ref Fade_On, Img_Src.Length);
 	}
 
 	public override void SetOff()

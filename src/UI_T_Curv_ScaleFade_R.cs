@@ -42,15 +42,16 @@ public class UI_T_Curv_ScaleFade_R : JToggle
 		{
 			// This includes the root, so children get the root's scale on top of their own.
 			RT_Src = GetComponentsInChildren<RectTransform>();
-			Scale_Off = new Vector3[RT_Src.Length];
-			Scale_On = new Vector3[RT_Src.Length];
 		}
+		// A list assigned by hand gets value arrays of its length too; recorded values stay.
+		System.Array.Resize(ref Scale_Off, RT_Src.Length);
+		System.Array.Resize(ref Scale_On, RT_Src.Length);
 		if (Img_Src == null)
 		{
 			Img_Src = GetComponentsInChildren<Image>();
-			Fade_Off = new float[Img_Src.Length];
-			Fade_On = new float[Img_Src.Length];
 		}
+		System.Array.Resize(ref Fade_Off, Img_Src.Length);
+		System.Array.Resize(ref Fade_On, Img_Src.Length);
 	}
 
 	public override void SetOff()

@@ -50,23 +50,24 @@ public class UI_T_Curv_ScaleFade_R_TxT : JToggle
 		{
 			// The root's own RectTransform is in this list too, so nested scales compound.
 			RT_Src = GetComponentsInChildren<RectTransform>();
-			Scale_Off = new Vector3[RT_Src.Length];
-			Scale_On = new Vector3[RT_Src.Length];
 		}
+		// A list assigned by hand gets value arrays of its length too; recorded values stay.
+		System.Array.Resize(ref Scale_Off, RT_Src.Length);
+		System.Array.Resize(ref Scale_On, RT_Src.Length);
 		if (Img_Src == null)
 		{
 			Img_Src = GetComponentsInChildren<Image>();
-			Fade_Off = new float[Img_Src.Length];
-			Fade_On = new float[Img_Src.Length];
 		}
+		System.Array.Resize(ref Fade_Off, Img_Src.Length);
+		System.Array.Resize(ref Fade_On, Img_Src.Length);
 		// Each of the three lists is linked apart from the others, so any of them can be assigned
 		// by hand and the rest gathered automatically.
 		if (Img_Txt == null)
 		{
 			Img_Txt = GetComponentsInChildren<Text>();
-			TFade_Off = new float[Img_Txt.Length];
-			TFade_On = new float[Img_Txt.Length];
 		}
+		System.Array.Resize(ref TFade_Off, Img_Txt.Length);
+		System.Array.Resize(ref TFade_On, Img_Txt.Length);
 	}
 
 	public override void SetOff()

@@ -28,9 +28,10 @@ public class UI_T_Curv_Scale_R : JToggle
 			// The result includes this object's own RectTransform, so the root's scale is animated
 			// on top of its children's.
 			RT_Src = GetComponentsInChildren<RectTransform>();
-			Scale_Off = new Vector3[RT_Src.Length];
-			Scale_On = new Vector3[RT_Src.Length];
 		}
+		// A list assigned by hand gets value arrays of its length too; recorded values stay.
+		System.Array.Resize(ref Scale_Off, RT_Src.Length);
+		System.Array.Resize(ref Scale_On, RT_Src.Length);
 	}
 
 	public override void SetOff()

@@ -32,9 +32,10 @@ public class UI_T_Curv_TxT_Fade_R : JToggle
 			// Every Text in the children is gathered, with each index matched to the same index in
 			// TFade_Off and TFade_On.
 			Img_Txt = GetComponentsInChildren<Text>();
-			TFade_Off = new float[Img_Txt.Length];
-			TFade_On = new float[Img_Txt.Length];
 		}
+		// A list assigned by hand gets value arrays of its length too; recorded values stay.
+		System.Array.Resize(ref TFade_Off, Img_Txt.Length);
+		System.Array.Resize(ref TFade_On, Img_Txt.Length);
 	}
 
 	public override void SetOff()

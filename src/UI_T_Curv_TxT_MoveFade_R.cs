@@ -43,15 +43,16 @@ public class UI_T_Curv_TxT_MoveFade_R : JToggle
 			// This includes the root, and moving the root also carries every child, so each
 			// child's motion adds to the root's.
 			RT_Src = GetComponentsInChildren<RectTransform>();
-			Move_Off = new Vector3[RT_Src.Length];
-			Move_On = new Vector3[RT_Src.Length];
 		}
+		// A list assigned by hand gets value arrays of its length too; recorded values stay.
+		System.Array.Resize(ref Move_Off, RT_Src.Length);
+		System.Array.Resize(ref Move_On, RT_Src.Length);
 		if (Img_Txt == null)
 		{
 			Img_Txt = GetComponentsInChildren<Text>();
-			TFade_Off = new float[Img_Txt.Length];
-			TFade_On = new float[Img_Txt.Length];
 		}
+		System.Array.Resize(ref TFade_Off, Img_Txt.Length);
+		System.Array.Resize(ref TFade_On, Img_Txt.Length);
 	}
 
 	public override void SetOff()

@@ -12,7 +12,7 @@ public class U_L_Curv_Rotate : JLoop
             AnimationCurve.Evaluate(Progress);
 
         //Change rotation
-        RT_Src.localEulerAngles = Vector3.SlerpUnclamped(Rotate_Off, Rotate_On, _Curve);
+        RT_Src.localEulerAngles = Vector3.LerpUnclamped(Rotate_Off, Rotate_On, _Curve);
     }
 
     public override void Link()

@@ -19,8 +19,7 @@ public class U_T_Curv_ShaderSlider : JToggle
     protected override void Execute()
     {
         var Ratio = AnimationCurve.Evaluate(Progress);
-        // The lerp is given Progress directly rather than the curve value.
-        float SV_Ratio = Mathf.LerpUnclamped(ShaderSlider_Off, ShaderSlider_On, Progress);
+        float SV_Ratio = Mathf.LerpUnclamped(ShaderSlider_Off, ShaderSlider_On, Ratio);
 
         Mat_Src.SetFloat(ShaderSliderHash, SV_Ratio);
     }

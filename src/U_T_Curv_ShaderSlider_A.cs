@@ -24,7 +24,7 @@ public class U_T_Curv_ShaderSlider_A : JToggle
     {
         var Ratio = AnimationCurve.Evaluate(Progress);
 
-        Mat_Src.SetFloat(ShaderSliderHash, Mathf.LerpUnclamped(ShaderSlider_Off, ShaderSlider_On, Progress));
+        Mat_Src.SetFloat(ShaderSliderHash, Mathf.LerpUnclamped(ShaderSlider_Off, ShaderSlider_On, Ratio));
     }
 
     public override void Link()

@@ -84,10 +84,36 @@ namespace Tests
         public void PatternsRaiseTheTempoAndStepTheBackground()
         {
             StartRun();
+            // A pattern adds one TempoAcceleration, ramping up from the current speed over 0.25.
+            Mode.OnPatternFinished();
+            Assert.InRange(Time.timeScale, 1f, 1.01f);
+            PlayUntil(() => false, 1);
+            Assert.Equal(1.04f, Time.timeScale, 3);
+
             Material bg = (Material)Resources.Load("Materials/MAT_Test_BACKGROUND");
             Color before = bg.GetColor("_Color");
             Assert.True(PlayUntil(() => Time.timeScale > 1.05f, 20));
             Assert.NotEqual(before, bg.GetColor("_Color"));
+        }
+
+        [Fact]
+        public void BackgroundStepsKeepTheirSaturationAndDarkenFromTheFifth()
+        {
+            Launch();
+            ColorGenerator colors = new ColorGenerator();
+            Color.RGBToHSV(colors.GetLowerColor(), out _, out float saturation, out float value);
+            for (int i = 0; i < 5; i++) colors.ProgressColor(Find<UI_Controller>("UI"));
+            Run("wait 1.5");
+            Color.RGBToHSV(colors.GetLowerColor(), out _, out float s, out float v);
+            Assert.Equal(saturation, s, 3);
+            Assert.Equal(value - 0.09f, v, 3);
+            Color upper = colors.GetUpperColor();
+            Assert.True(upper.r >= 0 && upper.g >= 0 && upper.b >= 0, upper.ToString());
+
+            Color.RGBToHSV(colors.GetLowerColor(), out float h1, out _, out _);
+            Color.RGBToHSV(upper, out float h2, out _, out _);
+            Color.RGBToHSV(colors.GetMiddle(), out float middle, out _, out _);
+            Assert.Equal((h1 + h2) / 2, middle, 3);
         }
 
         [Fact]
@@ -99,6 +125,8 @@ namespace Tests
             Tile tile = FirstTile;
             for (int i = 0; i < 4; i++) Mode.PlayerHitTile(tile, ThePlayer);
             Mode.PlayerDied(tile);
+            // The slowdown to 0.1 starts from the run's own speed.
+            Assert.InRange(Time.timeScale, 0.95f, 1f);
             Run("wait 3");
             Assert.Equal("4", Record("Score", "Current"));
             Assert.Equal("10", Record("Score", "Best"));
@@ -116,6 +144,15 @@ namespace Tests
             // Six hits at x1, then six at x2.
             Assert.Equal("+8", Record("Score", "Difference"));
             Assert.Equal(18, (int)Save()["ClassicMode"]["BestScore"]);
+
+            // A run's streak is its longest, not the one running at death.
+            Run("click Restart", "wait 0.5");
+            for (int i = 0; i < 3; i++) Mode.PlayerHitTile(tile, ThePlayer);
+            Mode.TileLeftScreen(tile);
+            Mode.PlayerHitTile(tile, ThePlayer);
+            Mode.PlayerDied(tile);
+            Run("wait 3");
+            Assert.Equal("3", Record("Streak", "Current"));
         }
 
         [Fact]

@@ -89,6 +89,63 @@ namespace Tests
         }
 
         [Fact]
+        public void ToggleRulesForTimedCallsGoToAndAnInactiveParent()
+        {
+            JToggle t = (JToggle)Make(typeof(UI_T_Curv_Scale));
+            t.QuickHide();
+            t.Show(0.1f);
+            Engine.Run(0.15f);
+            Assert.Equal(1f, t.Progress);
+            t.Hide(0.1f);
+            Engine.Run(0.15f);
+            Assert.Equal(0f, t.Progress);
+            t.ShowNoCallbacks(0.1f);
+            Engine.Run(0.15f);
+            Assert.Equal(1f, t.Progress);
+
+            int preHides = 0;
+            t.On_PreHide.AddListener(() => preHides++);
+            t.GoTo(0);
+            Assert.Equal(1, preHides);
+            Engine.Run(1);
+
+            // Under an inactive parent nothing starts, so a later show is not blocked.
+            GameObject parent = new GameObject("Parent");
+            t.transform.SetParent(parent.transform);
+            parent.SetActive(false);
+            t.Allow_Cancelation = false;
+            t.QuickHide();
+            t.Show();
+            parent.SetActive(true);
+            t.Show();
+            Engine.Run(1);
+            Assert.Equal(1f, t.Progress);
+        }
+
+        [Fact]
+        public void CurvesDriveRotationAndShaderAndHandAssignedListsAreSized()
+        {
+            U_L_Curv_Rotate rotate = (U_L_Curv_Rotate)Make(typeof(U_L_Curv_Rotate));
+            rotate.Rotate_Off = new Vector3(0, 0, -90);
+            rotate.Rotate_On = new Vector3(0, 0, 90);
+            rotate.Execute(0.125f);
+            Assert.Equal(360 - 90 + 180 * 0.15625f, rotate.transform.localEulerAngles.z, 2);
+
+            U_T_Curv_ShaderSlider_A slider = (U_T_Curv_ShaderSlider_A)Make(typeof(U_T_Curv_ShaderSlider_A));
+            slider.Execute(0.25f);
+            Assert.Equal(0.15625f, slider.Mat_Src.GetFloat("_Fill"), 4);
+
+            GameObject go = new GameObject("Hand", typeof(RectTransform), typeof(Image), typeof(Text));
+            UI_T_Curv_ScaleFade_R_TxT fade = go.AddComponent<UI_T_Curv_ScaleFade_R_TxT>();
+            fade.Img_Src = new[] { go.GetComponent<Image>() };
+            fade.Link();
+            fade.SetOff();
+            fade.SetOn();
+            fade.Execute(1f);
+            Assert.Single(fade.Fade_On);
+        }
+
+        [Fact]
         public void EachLoopRepeatsWhileAnimatingAndStopsWhenAsked()
         {
             foreach (Type type in Components(typeof(JLoop)))

@@ -31,6 +31,10 @@ namespace Tests
             Assert.Equal(4, (int)Save()["DaysPlayed"]);
             Launch();
             Assert.Equal(4, (int)Save()["DaysPlayed"]);
+            // Reaching the controller through instance first loads the save as well.
+            ForgetSave();
+            Assert.NotNull(Data_Controller.instance);
+            Assert.Equal(4, Data_Controller.CurrentUserData.DaysPlayed);
         }
 
         [Fact]

@@ -9,9 +9,9 @@ namespace Tests
     public class ReviveTests : Fixture
     {
 
-        void DieWithCoins(int coins, string remote = null)
+        void DieWithCoins(int coins, string remote = null, int bestScore = 0)
         {
-            WriteSave(d => { d.TutorialCompleted = true; d.Shop.CurrentCreddit = coins; });
+            WriteSave(d => { d.TutorialCompleted = true; d.Shop.CurrentCreddit = coins; d.ClassicMode.BestScore = bestScore; });
             if (remote != null) File.WriteAllText(RemoteSettings.FilePath = Path.Combine(SaveDir, "remote.json"), remote);
             Launch();
             Run("wait 1", "click Start", "wait 1.5");
@@ -50,11 +50,16 @@ namespace Tests
         public void FinishedAdCountsLeavesContinueAndIsOfferedOncePerRun()
         {
             UnityEngine.Advertisements.Advertisement.NextResult = UnityEngine.Advertisements.ShowResult.Finished;
-            DieWithCoins(0);
+            DieWithCoins(0, bestScore: 100);
+            Transform previews = Host.Session.Find("Holder").transform;
+            Assert.Equal(1, previews.childCount);
             Assert.True(Game.Click("Advert"));
             Run("wait 1");
             Assert.Equal(1, (int)Save()["ClassicMode"]["AddsWatched"]);
             Assert.False((bool)Save()["Shop"]["Stock"][6]["Locked"]);
+            // The skin the ad unlocked replaces the earlier preview.
+            Assert.Equal(1, previews.childCount);
+            Assert.Equal("6_S", previews.GetComponentInChildren<Image>().sprite.name);
             Assert.True(Shown("Continue"));
             Assert.False(Shown("Advert") || Shown("Restart") || Shown("BuyOut"));
 

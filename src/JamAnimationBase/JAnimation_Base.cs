@@ -78,9 +78,7 @@ namespace JamAnimationBase
         }
         protected IEnumerator Transition_IE(float From, float To,float TransitionTime, Action On_End)
         {
-            // The resume offset is taken from Transition_Time, while the loop measures against
-            // TransitionTime.
-            float Elapsed_Time = Mathf.Lerp(0, Transition_Time, Mathf.InverseLerp(From, To, Progress));
+            float Elapsed_Time = Mathf.Lerp(0, TransitionTime, Mathf.InverseLerp(From, To, Progress));
             while ((Elapsed_Time += Time.deltaTime) < TransitionTime)
             {
                 Progress = Mathf.Lerp(From, To, Elapsed_Time / TransitionTime);
@@ -113,7 +111,7 @@ namespace JamAnimationBase
         }
         protected IEnumerator TransitionUnscaled_IE(float From, float To,float TransitionTime, Action On_End)
         {
-            float Elapsed_Time = Mathf.Lerp(0, Transition_Time, Mathf.InverseLerp(From, To, Progress));
+            float Elapsed_Time = Mathf.Lerp(0, TransitionTime, Mathf.InverseLerp(From, To, Progress));
             while ((Elapsed_Time += Time.unscaledDeltaTime) < TransitionTime)
             {
                 Progress = Mathf.Lerp(From, To, Elapsed_Time / TransitionTime);
