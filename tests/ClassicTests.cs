@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>Jobs 4, 5 and 7: the classic run, death and game over, pause and close.</summary>
+    /// <summary>The classic run, death and game over, pause and close.</summary>
     public class ClassicTests : Fixture
     {
         static int Coins { get { return Data_Controller.CurrentUserData.Shop.CurrentCreddit; } }

@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>Jobs 11 to 13: animation components, UI helpers and playtest tools.</summary>
+    /// <summary>Animation components, UI helpers and playtest tools.</summary>
     public class ComponentTests : Fixture
     {
         static Type[] Components(Type kind)

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>Job 1 (launch and save) and job 2 (audio toggle).</summary>
+    /// <summary>Launch and save, and the audio toggle.</summary>
     public class LaunchTests : Fixture
     {
         [Fact]

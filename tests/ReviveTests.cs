@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>Job 6 (revive by coins or rewarded ad) and job 8 (remote tuning).</summary>
+    /// <summary>Revive by coins or rewarded ad, and remote tuning.</summary>
     public class ReviveTests : Fixture
     {
 

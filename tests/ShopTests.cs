@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>Job 9 (skin shop and unlocks) and job 10 (save upgrade).</summary>
+    /// <summary>The skin shop and its unlocks, and the save upgrade.</summary>
     public class ShopTests : Fixture
     {
         void OpenShop(Action<UserData> save)

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>Job 3: the tutorial from Start to classic mode.</summary>
+    /// <summary>The tutorial from Start to classic mode.</summary>
     public class TutorialTests : Fixture
     {
         [Fact]
