@@ -24,7 +24,7 @@ public class ClassicMode_UI : UI_Mode
         // The panel's callbacks are wired in Awake, before Initialize sets Mode, so they must not
         // fire before Initialize.
         _GameOverPanel.OnAdvertFinished = AdvertCompleted;
-        _GameOverPanel.OnBuyOut = ButOut;
+        _GameOverPanel.OnBuyOut = BuyOut;
         base.Awake();
     }
     public override void Initialize(GameMode _Mode)
@@ -75,7 +75,7 @@ public class ClassicMode_UI : UI_Mode
     /// The pop-up follows the world X only. Y is pinned to zero, the base of the panel, before
     /// scaling to canvas units.
     /// </summary>
-    public void ShowMultiplayer(Vector3 WorldPos, int Mult)
+    public void ShowMultiplier(Vector3 WorldPos, int Mult)
     {
 
 
@@ -124,10 +124,10 @@ public class ClassicMode_UI : UI_Mode
         }
         return _S;
     }
-    public void PlayerDied(GameStats ClassicModeData, GameStats CurrentData, bool CanWatchAdvert)
+    public void PlayerDied(GameStats OldStats, GameStats CurrentStats, bool CanWatchAdvert)
     {
         UI_Controller.Instance.ScreenFade.GoToNoCallbacks(0.75f);
-        _GameOverPanel.Show(CurrentData, ClassicModeData, CanWatchAdvert);
+        _GameOverPanel.Show(CurrentStats, OldStats, CanWatchAdvert);
     }
 
     /// <summary>
@@ -157,10 +157,10 @@ public class ClassicMode_UI : UI_Mode
     /// </summary>
     public void AdvertCompleted()
     {
-        Mode.AddWatched = true;
+        Mode.AdWatched = true;
         _GameOverPanel.AdvertCompleted();
     }
-    public void ButOut()
+    public void BuyOut()
     {
         ReviveGame();
     }

@@ -5,12 +5,12 @@ using UnityEngine;
 using UnityEngine.Advertisements;
 public class GM_Classic : GameMode
 {
-    public bool AddWatched = true;
+    public bool AdWatched = true;
     /// <summary>
     /// Consecutive hits the multiplier must pass. It goes from 1 to 2 on the 6th hit in a row, to 3
     /// on the 20th, to 4 on the 50th and to 5 on the 101st. 5 is the ceiling.
     /// </summary>
-    private int[] MultiplayerTresholds = new int[] { 5, 19, 49, 100 };
+    private int[] MultiplierThresholds = new int[] { 5, 19, 49, 100 };
 
 
     protected TileFactory _TileFactory;
@@ -22,7 +22,7 @@ public class GM_Classic : GameMode
     int BuyOut_Cost;
     float Tempo; float TempoAcceleration;
     int Score;
-    int Multiplayer;
+    int Multiplier;
     public GM_Classic(TileFactory _TOP, float ScreenWidth, GameController GM)
     {
         _Mono = GM;
@@ -85,14 +85,14 @@ public class GM_Classic : GameMode
     }
     #region                               "Challenge Related"
 
-    int CurrentSustainedMultiplayer;
-    int LongestSustainedMultiplayer;
+    int CurrentStreak;
+    int LongestStreak;
     float TimeSurvived;
 
     public void ResetChallanges()
     {
-        CurrentSustainedMultiplayer = 0;
-        LongestSustainedMultiplayer = 0;
+        CurrentStreak = 0;
+        LongestStreak = 0;
         TimeSurvived = 0;
     }
     #endregion
@@ -138,17 +138,17 @@ public class GM_Classic : GameMode
     {
         FirstHit = true;
         // Each new run may offer one rewarded continue.
-        AddWatched = false;
+        AdWatched = false;
         Score = 0;
         Tempo = 1f;
         ResetChallanges();
         Time.timeScale = Base_Time;
         Game_Over = false;
-        Multiplayer = 1;
+        Multiplier = 1;
 
         GameStartedTime = System.DateTime.Now;
-        CurrentSustainedMultiplayer = 0;
-        LongestSustainedMultiplayer = 0;
+        CurrentStreak = 0;
+        LongestStreak = 0;
     }
     public void RestartGame()
     {
@@ -195,19 +195,19 @@ public class GM_Classic : GameMode
 
         // Score and shop credit both grow by the current multiplier, e.g. 3 per hit at multiplier
         // 3.
-        Score += Multiplayer;
-        Data_Controller.CurrentUserData.Shop.CurrentCreddit+= Multiplayer;
-        CurrentSustainedMultiplayer++;
-        if (CurrentSustainedMultiplayer > LongestSustainedMultiplayer)
+        Score += Multiplier;
+        Data_Controller.CurrentUserData.Shop.CurrentCreddit+= Multiplier;
+        CurrentStreak++;
+        if (CurrentStreak > LongestStreak)
         {
-            LongestSustainedMultiplayer = CurrentSustainedMultiplayer;
+            LongestStreak = CurrentStreak;
         }
         // The Length check keeps the index in range and stops growth at 5. At multiplier 2 the
         // streak must exceed 19 to advance.
-        if ((Multiplayer <= MultiplayerTresholds.Length && CurrentSustainedMultiplayer > MultiplayerTresholds[Multiplayer - 1]))
+        if ((Multiplier <= MultiplierThresholds.Length && CurrentStreak > MultiplierThresholds[Multiplier - 1]))
         {
-            Multiplayer++;
-            UI.ShowMultiplayer(_T.transform.position, Multiplayer);
+            Multiplier++;
+            UI.ShowMultiplier(_T.transform.position, Multiplier);
         }
         _P.HitSide(_T);
         UI.PlayerScored(_T.transform.position, Score);
@@ -215,12 +215,12 @@ public class GM_Classic : GameMode
     public override void TileLeftScreen(Tile _T)
     {
 
-        CurrentSustainedMultiplayer = 0;
+        CurrentStreak = 0;
         // A missed tile ends the streak. The UI hears of the drop only if the multiplier was above
         // 1.
-        if (Multiplayer > 1)
-            UI.ShowMultiplayer(_T.transform.position, 1);
-        Multiplayer = 1;
+        if (Multiplier > 1)
+            UI.ShowMultiplier(_T.transform.position, 1);
+        Multiplier = 1;
         _T.Destroyed(0);
     }
 
@@ -252,20 +252,20 @@ public class GM_Classic : GameMode
 
     public void PlayerDied()
     {
-        Multiplayer = 1;
+        Multiplier = 1;
         bool Ad = false;
         // The rewarded continue is offered only once per run and only when an ad is ready.
-        if (AddWatched == false)
+        if (AdWatched == false)
             Ad = Advertisement.IsReady("rewardedVideo");
 
-        GameStats OldStats;
+        GameStats CurrentStats;
         // GetOldStats returns the records as stored before this run, and the out value holds this
         // run's figures. It must run before the streak counters are cleared below.
-        GameStats OldStatsCurrent = GetOldStats(out OldStats);
+        GameStats OldStats = GetOldStats(out CurrentStats);
 
-        CurrentSustainedMultiplayer = 0;
-        LongestSustainedMultiplayer = 0;
-        UI.PlayerDied(OldStatsCurrent, OldStats, Ad);
+        CurrentStreak = 0;
+        LongestStreak = 0;
+        UI.PlayerDied(OldStats, CurrentStats, Ad);
     }
 
     GameStats GetOldStats(out GameStats CurrentStats)
@@ -280,18 +280,18 @@ public class GM_Classic : GameMode
         }
         // This is a wall-clock span, so paused time counts too. A run started 90 seconds before
         // death records 90.
-        var Time = (TimeofDeath - GameStartedTime);
-        if (Time.TotalSeconds > ModeData.TimeSurvived)
+        var Survived = (TimeofDeath - GameStartedTime);
+        if (Survived.TotalSeconds > ModeData.TimeSurvived)
         {
-            ModeData.TimeSurvived = (float)Time.TotalSeconds;
+            ModeData.TimeSurvived = (float)Survived.TotalSeconds;
         }
-        if (LongestSustainedMultiplayer > ModeData.Streak)
+        if (LongestStreak > ModeData.Streak)
         {
-            ModeData.Streak = LongestSustainedMultiplayer;
+            ModeData.Streak = LongestStreak;
         }
         Data_Controller.CurrentUserData.ClassicMode = ModeData;
         Data_Controller.SaveData();
-        CurrentStats = new GameStats(LongestSustainedMultiplayer, (float)Time.TotalSeconds, Score);
+        CurrentStats = new GameStats(LongestStreak, (float)Survived.TotalSeconds, Score);
         return Stats;
     }
     public void Continue()

@@ -72,10 +72,10 @@ public class GameOverPanel : MonoBehaviour
         ContinueBTN.SetActive(true);
     }
     /// <summary>
-    /// CurrentGameStats is this run and CurrentData is the stored value. Each difference is this
+    /// CurrentGameStats is this run and OldStats is the stored value. Each difference is this
     /// run minus stored, so a score of 120 against 100 shows "+20" in green.
     /// </summary>
-    public void Show(GameStats CurrentGameStats, GameStats CurrentData, bool CanWatchAdvert)
+    public void Show(GameStats CurrentGameStats, GameStats OldStats, bool CanWatchAdvert)
     {
         // Hiding again makes every repeat Show replay the animation from a hidden state.
         for (int i = 0; i < AllTogles.Length; i++)
@@ -86,9 +86,9 @@ public class GameOverPanel : MonoBehaviour
 
         CurrentCredditText.text = Current + " Coins";
 
-        ScorePanel.ShowInt(CurrentGameStats.Score, CurrentData.Score);
-        TimePanel.ShowTime(CurrentGameStats.TimeSurvived, CurrentData.TimeSurvived);
-        StreakPanel.ShowInt(CurrentGameStats.Streak, CurrentData.Streak);
+        ScorePanel.ShowInt(CurrentGameStats.Score, OldStats.Score);
+        TimePanel.ShowTime(CurrentGameStats.TimeSurvived, OldStats.TimeSurvived);
+        StreakPanel.ShowInt(CurrentGameStats.Streak, OldStats.Streak);
 
         AdvertBTN.SetActive(CanWatchAdvert);
         ContinueBTN.SetActive(false);

@@ -9,10 +9,10 @@ public struct GameStats
     public float TimeSurvived;
     public int Score;
 
-    public GameStats (int LSM, float TS, int S)
+    public GameStats (int _Streak, float _TimeSurvived, int _Score)
     {
-        Streak = LSM;
-        TimeSurvived = TS;
-        Score = S;
+        Streak = _Streak;
+        TimeSurvived = _TimeSurvived;
+        Score = _Score;
     }
 }

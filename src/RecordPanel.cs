@@ -20,12 +20,12 @@ public class RecordPanel : MonoBehaviour
     /// Difference is current minus stored, for example 7 against 10 gives "-3" in red. A difference
     /// of zero leaves DifferenceText unchanged.
     /// </summary>
-    public void ShowInt(int CurrentGameStats, int CurrentData)
+    public void ShowInt(int Current, int Best)
     {
-        CurrentText.text = CurrentGameStats.ToString();
-        BestText.text = CurrentData.ToString();
+        CurrentText.text = Current.ToString();
+        BestText.text = Best.ToString();
 
-        int Difference = CurrentGameStats - CurrentData;
+        int Difference = Current - Best;
         SetIntStatDifference(Difference, DifferenceText);
         // Hidden here so the panel's stat animation can reveal it later.
         Recordhighlight.QuickHide();
@@ -34,12 +34,12 @@ public class RecordPanel : MonoBehaviour
     /// <summary>
     /// Shown to two decimals, so 42.5 against 45 gives "-2.50s".
     /// </summary>
-    public void ShowTime(float CurrentGameStats, float CurrentData)
+    public void ShowTime(float Current, float Best)
     {
-        CurrentText.text = CurrentGameStats.ToString("F2") + 's';
-        BestText.text =  CurrentData.ToString("F2") + 's';
+        CurrentText.text = Current.ToString("F2") + 's';
+        BestText.text =  Best.ToString("F2") + 's';
 
-        float Difference = CurrentGameStats - CurrentData;
+        float Difference = Current - Best;
 
         SetFloatStatDifference(Difference, DifferenceText);
         Recordhighlight.QuickHide();
