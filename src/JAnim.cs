@@ -18,13 +18,10 @@ public class JAnim : JamAnimationBase.JAnimation_Base
     /// </summary>
     public UnityEvent[] On_Show;
     public int CurrentState;
-    /// <summary>
-    /// Hides the base State_Count, so the base type reads a separate value.
-    /// </summary>
-    public new int State_Count;
+    public int State_Count;
 
     //Is it open?
-    public new bool Is_Open;
+    public bool Is_Open;
 
     // Animation Variables ##################################
 

@@ -1,5 +1,3 @@
-#pragma warning disable CS0108
-
 using System;
 using System.Collections;
 using UnityEngine;
@@ -17,11 +15,7 @@ public class JToggle : JamAnimationBase.JAnimation_Base
     public bool Allow_Cancelation = true;
     public UnityEvent On_Hide;
     public UnityEvent On_Show;
-    /// <summary>
-    /// Hides the base member of the same name, so code reading Is_Open through the base type sees a
-    /// different field.
-    /// </summary>
-    public new bool Is_Open;
+    public bool Is_Open;
 
     #region Basic
     /// <summary>
