@@ -28,11 +28,9 @@ public class BackgroundScaler : MonoBehaviour
         double worldScreenWidth = worldScreenHeight / Screen.height * Screen.width;
 
 
-        Vector3 tmp = new Vector3(
+        transform.localScale = new Vector3(
                 (float)(worldScreenWidth / size.x),
                 (float)(worldScreenHeight / size.y),
                 1);
-
-        transform.localScale = tmp;
     }
 }

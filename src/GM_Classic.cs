@@ -171,8 +171,7 @@ public class GM_Classic : GameMode
             Tempo += TempoAcceleration;
             // The target speed stays between 1 and Max_Speed, and the ramp to it takes 0.25.
             Tempo = Mathf.Clamp(Tempo, 1, Max_Speed);
-            float currenttempo = Time.timeScale;
-            TIME_Lerper = TIME_Lerper.StartLerpUnscaled(currenttempo, Tempo,
+            TIME_Lerper = TIME_Lerper.StartLerpUnscaled(Time.timeScale, Tempo,
                 0, .25f,
                 (x) => { Time.timeScale = x; }
                 , _Mono);
@@ -240,9 +239,8 @@ public class GM_Classic : GameMode
         SpeedBeforeDeath = Time.timeScale;
         _T.Show();
 
-        float currenttempo = Time.timeScale;
         // Slow to 0.1 over 0.5, then show the results through PlayerDied().
-        TIME_Lerper = TIME_Lerper.StartLerp(currenttempo, .1f,
+        TIME_Lerper = TIME_Lerper.StartLerp(Time.timeScale, .1f,
             0, .5f,
             (x) => { Time.timeScale = x; }, () => { PlayerDied(); }
             , _Mono);
@@ -302,8 +300,7 @@ public class GM_Classic : GameMode
         if (_TileFactory._GameOver)
         {
             _TileFactory.StartGame(false);
-            var OldTime = SpeedBeforeDeath;
-            TIME_Lerper = TIME_Lerper.StartLerpUnscaled(.1f, OldTime,
+            TIME_Lerper = TIME_Lerper.StartLerpUnscaled(.1f, SpeedBeforeDeath,
                 0, 6,
                 (x) => { Time.timeScale = x; }
                 , _Mono);
@@ -311,8 +308,7 @@ public class GM_Classic : GameMode
         else
         {
             // A paused run ramps from 0.1 back to the speed saved at pause.
-            var OldTime = SpeedBeforePause;
-            TIME_Lerper = TIME_Lerper.StartLerpUnscaled(.1f, OldTime,
+            TIME_Lerper = TIME_Lerper.StartLerpUnscaled(.1f, SpeedBeforePause,
                 0, 6,
                 (x) => { Time.timeScale = x; }
                 , _Mono);

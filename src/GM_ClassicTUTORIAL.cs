@@ -144,8 +144,7 @@ public class GM_ClassicTUTORIAL : GameMode
         // After the tile shows, PlayerDied() restores speed 1 and clears Game_Over, so a tutorial
         // death never ends the session.
         _T.Show(() => { PlayerDied(); });
-        float currenttempo = Time.timeScale;
-        TIME_Lerper = TIME_Lerper.StartLerp(currenttempo, .1f,
+        TIME_Lerper = TIME_Lerper.StartLerp(Time.timeScale, .1f,
             0, .5f,
             (x) => { Time.timeScale = x; }
             , _Mono);

@@ -18,7 +18,6 @@ public class GameController : MonoBehaviour
     /// </summary>
     void Awake()
     {
-        Mathf.InverseLerp(1.3f, 1, 1);
         Application.targetFrameRate = 60;
 
         // View width in world units. For example, size 5 on a 1080x1920 screen gives 5.625.

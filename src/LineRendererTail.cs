@@ -35,8 +35,7 @@ public class LineRendererTail : MonoBehaviour
     /// </summary>
     private void LateUpdate()
     {
-        Vector3 _Pos = LR.GetPosition(0);
-        _Pos = Target.position;
+        Vector3 _Pos = Target.position;
         LR.SetPosition(0, _Pos);
 
         // Only x eases. Points update in order, so each chases its predecessor's fresh value.

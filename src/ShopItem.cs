@@ -135,8 +135,7 @@ public class ShopItem : MonoBehaviour {
     /// </summary>
     public override string ToString()
     {
-        UnlockableType Temp_Type = Type;
-        switch (Temp_Type)
+        switch (Type)
         {
             case UnlockableType.Advert:
                 int CurrentScore= Cost - Data_Controller.CurrentUserData.ClassicMode.AddsWatched;

@@ -33,15 +33,11 @@ public class Shop_Controller : MonoBehaviour {
         ShopItem[] Temp_ShopItemCollection = ShopItemHolder.GetComponentsInChildren<ShopItem>();
 
 
-        int i = 0;
-        for (i = 0; i < Temp_ShopItemCollection.Length; i++) {
+        for (int i = 0; i < Temp_ShopItemCollection.Length; i++) {
             ShopItems.Add(Temp_ShopItemCollection[i]);
         }
 
-        ShopData Temp_Data = Data_Controller.CurrentUserData.Shop;
-
-
-        List<ShopItemData> ItemData = Temp_Data.Stock;
+        List<ShopItemData> ItemData = Data_Controller.CurrentUserData.Shop.Stock;
 
         // Items are paired with Stock by child order. Stock needs at least ShopItems.Count
         // entries. Each item's ID must match its index, because ShopItems is indexed by ID
@@ -50,7 +46,6 @@ public class Shop_Controller : MonoBehaviour {
             ShopItems[j].OnSelected = onElementSelected;
             ShopItems[j].SetData(ItemData[j]);
         }
-        Data_Controller.CurrentUserData.Shop = Temp_Data;
         // Saved once, after every item has received its data.
         Data_Controller.SaveData();
         _SelectionButton.Hide();
@@ -128,8 +123,7 @@ public class Shop_Controller : MonoBehaviour {
     /// </summary>
     public void OnPreShopOpen()
     {
-        ShopData temp_Data = Data_Controller.CurrentUserData.Shop;
-        CurrentCreddit.text = "Coins: "+ temp_Data.CurrentCreddit.ToString();
+        CurrentCreddit.text = "Coins: "+ Data_Controller.CurrentUserData.Shop.CurrentCreddit.ToString();
         for (int i = 0; i < ShopItems.Count; i++)
         {
             ShopItems[i].CheckSelfUnlocked();
@@ -228,8 +222,7 @@ public class Shop_Controller : MonoBehaviour {
         if(ShopItems[CurrentlySelected].CheckUnlocked())
         {
             Debug.Log("New Skin Unlocked");
-            ShopData temp_Data = Data_Controller.CurrentUserData.Shop;
-            CurrentCreddit.text = "Credit: " + temp_Data.CurrentCreddit.ToString();
+            CurrentCreddit.text = "Credit: " + Data_Controller.CurrentUserData.Shop.CurrentCreddit.ToString();
             PurchaseSkin();
         }
         else

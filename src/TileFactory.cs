@@ -36,9 +36,6 @@ public class TileFactory : MonoBehaviour
         BackgroundAudio = GetComponent<JToggle>();
         Tile_Pool = new List<Tile>();
 
-        // ScreenHeight is computed but not used below.
-        float ScreenHeight = Camera.main.orthographicSize * Screen.height / Screen.width;
-
         Tile_Size = new Vector3(ScreenWidth * 0.25f, 4, 1f);
         // Centre of the leftmost lane: with a width of 8, tiles are 2 wide and lane 0 sits at 1 -
         // 4 = -3.
@@ -168,9 +165,7 @@ public class TileFactory : MonoBehaviour
 
     public int GenerateTile(int Last_Note, float _Tempo)
     {
-        int New_Note = -1;
-
-        New_Note = UnityEngine.Random.Range(0, 4);
+        int New_Note = UnityEngine.Random.Range(0, 4);
         New_Note = NotePlusPlus(New_Note, Last_Note);
 
         return New_Note;

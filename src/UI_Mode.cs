@@ -11,7 +11,6 @@ public class UI_Mode : MonoBehaviour
     {
         Can = GetComponent<Canvas>();
         Can.enabled = false;
-        RectTransform Tran = GetComponent<RectTransform>();
     }
 
     public virtual void GameStart()
