@@ -42,7 +42,7 @@ public class GM_Classic : GameMode
         _TileFactory.OnPatternFinished = OnPatternFinished;
         _TileFactory.InitializeData(ScreenWidth);
         _Player = _Mono.CreateNewSkin<Player>("Classic_Player");
-        _Player.Initialize(ScreenWidth / 4, this, Data_Controller.CurrentUserData.Shop.CurrentlyPurchasedSkin);
+        _Player.Initialize(ScreenWidth / Constants.NO_OF_LANES, this, Data_Controller.CurrentUserData.Shop.CurrentlyPurchasedSkin);
         UI = GM.UI.CanvasCreator<ClassicMode_UI>("ClassicMode_UI");
         UI.Initialize(this);
         // Start in the over state so the first StartGame call sets up a fresh run.

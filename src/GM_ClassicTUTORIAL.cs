@@ -81,7 +81,7 @@ public class GM_ClassicTUTORIAL : GameMode
         UI.ShowStage(CurrentStage);
         UI.ProgressColor();
         // The player appears only after the half-second delay.
-        _Player.Initialize(ScreenWidth / 4, this, Data_Controller.CurrentUserData.Shop.CurrentlyPurchasedSkin);
+        _Player.Initialize(ScreenWidth / Constants.NO_OF_LANES, this, Data_Controller.CurrentUserData.Shop.CurrentlyPurchasedSkin);
         int StartDirection = _Player.Direction;
         WaitForEndOfFrame Waiter = new WaitForEndOfFrame();
         // Stage 0 ends once the player's direction rises above its starting value.

@@ -9,7 +9,7 @@ public class Player : MonoBehaviour
     /// </summary>
     public static int Position_ID = 1;
     public int Direction;
-    private float[] x_Pos = new float[4];
+    private float[] x_Pos = new float[Constants.NO_OF_LANES];
     public Vector3 Current_Position;
     private float Velocity;
 
@@ -34,7 +34,7 @@ public class Player : MonoBehaviour
         // lanes.
         Vector3 t = new Vector3(0.125f, 0f, transform.position.z);
         Camera _t = Camera.main;
-        for (int i = 0; i < 4; i++)
+        for (int i = 0; i < Constants.NO_OF_LANES; i++)
         {
             x_Pos[i] = _t.ViewportToWorldPoint(t).x;
             t.x += 0.25f;

@@ -165,7 +165,7 @@ public class TileFactory : MonoBehaviour
 
     public int GenerateTile(int Last_Note, float _Tempo)
     {
-        int New_Note = UnityEngine.Random.Range(0, 4);
+        int New_Note = UnityEngine.Random.Range(0, Constants.NO_OF_LANES);
         New_Note = NotePlusPlus(New_Note, Last_Note);
 
         return New_Note;
@@ -178,7 +178,7 @@ public class TileFactory : MonoBehaviour
 
         Vector3Int[] PatternOut = new Vector3Int[NoOFNotes];
 
-        New_Note = UnityEngine.Random.Range(0, 4);
+        New_Note = UnityEngine.Random.Range(0, Constants.NO_OF_LANES);
         New_Note = NotePlusPlus(New_Note, LastPatternLastNote);
 
         Last_Note = New_Note;
@@ -186,7 +186,7 @@ public class TileFactory : MonoBehaviour
         PatternOut[0] = new Vector3Int(New_Note, (int)_Tempo, 0);
         for (int i = 1; i < NoOFNotes; i++)
         {
-            New_Note = UnityEngine.Random.Range(0, 4);
+            New_Note = UnityEngine.Random.Range(0, Constants.NO_OF_LANES);
             New_Note = NotePlusPlus(New_Note, Last_Note);
 
 
@@ -205,9 +205,9 @@ public class TileFactory : MonoBehaviour
     {
         if (New == Last)
         {
-            if ((New = New + 1) >= 4)
+            if ((New = New + 1) >= Constants.NO_OF_LANES)
             {
-                New -= 4;
+                New -= Constants.NO_OF_LANES;
             }
         }
         return New;
