@@ -23,7 +23,7 @@ public class GM_Classic : GameMode
     float Tempo; float TempoAcceleration;
     int Score;
     int Multiplier;
-    public GM_Classic(TileFactory _TOP, float ScreenWidth, GameController GM)
+    public GM_Classic(TileFactory _Factory, float ScreenWidth, GameController GM)
     {
         _Mono = GM;
         var Data = Data_Controller.CurrentUserData.ClassicMode;
@@ -38,7 +38,7 @@ public class GM_Classic : GameMode
         RemoteSettingsUpdated();
         UnityEngine.RemoteSettings.Updated += new UnityEngine.RemoteSettings.UpdatedEventHandler(RemoteSettingsUpdated);
 
-        _TileFactory = _TOP;
+        _TileFactory = _Factory;
         _TileFactory.OnPatternFinished = OnPatternFinished;
         _TileFactory.InitializeData(ScreenWidth);
         _Player = _Mono.CreateNewSkin<Player>("Classic_Player");

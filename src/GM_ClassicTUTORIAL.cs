@@ -21,14 +21,14 @@ public class GM_ClassicTUTORIAL : GameMode
         _Mono.TutorialFinished();
     }
     IEnumerator StageIe;
-    public GM_ClassicTUTORIAL(TileFactory _TOP, float _ScreenWidth, GameController GM)
+    public GM_ClassicTUTORIAL(TileFactory _Factory, float _ScreenWidth, GameController GM)
     {
         
 
         _Mono = GM;
         Time.timeScale = 1;
         Score = 0;
-        _TileFactory = _TOP;
+        _TileFactory = _Factory;
         _TileFactory.InitializeData(_ScreenWidth);
         ScreenWidth = _ScreenWidth;
         _Player = _Mono.CreateNewSkin<Player>("Classic_Player");

@@ -20,25 +20,25 @@ public class PlayerSkin : MonoBehaviour
     {
         MainCollider = GetComponent<Collider2D>();
         _P = GetComponentInParent<Player>();
-        Temp = new RaycastHit2D[10];
+        Hits = new RaycastHit2D[10];
     }
      
 
     float CastDistance;
 
-    RaycastHit2D[] Temp;
+    RaycastHit2D[] Hits;
     Tile _TempTile;
     Ray2D _Ray;
     public void Raycast(Vector2 Direction)
     {
-        // Temp holds up to ten hits, nearest first, so a non-tile in front can be passed over.
-        int _C = MainCollider.Raycast(Direction, Temp, CastDistance);
+        // Hits holds up to ten, nearest first, so a non-tile in front can be passed over.
+        int HitCount = MainCollider.Raycast(Direction, Hits, CastDistance);
 
-        if (_C > 0)
+        if (HitCount > 0)
         {
-            for(int i=0;i<_C;i++)
+            for(int i=0;i<HitCount;i++)
             {
-                _TempTile = Temp[i].transform.GetComponent<Tile>();
+                _TempTile = Hits[i].transform.GetComponent<Tile>();
 
                 // Only the first tile found plays its note; anything that is not a tile is passed
                 // over.
@@ -74,26 +74,26 @@ public class PlayerSkin : MonoBehaviour
 
         if (tile != null)
         {
-            ContactPoint2D[] Array = new ContactPoint2D[10];
+            ContactPoint2D[] Contacts = new ContactPoint2D[10];
             // GetContacts fills at most the 10 slots of the array, so contacts past ten are
             // ignored.
-            int Len = collision.GetContacts(Array);
+            int Len = collision.GetContacts(Contacts);
 
-            bool ll = false;
+            bool Landed = false;
 
             for (int i = 0; i < Len; i++)
             {
                 // A normal pointing almost straight down, y at or below -0.98, means the tile
                 // landed on the player from above, which kills it; any other contact counts as a
                 // side hit.
-                if (Array[i].normal.y <= -0.98f)
+                if (Contacts[i].normal.y <= -0.98f)
                 {
-                    ll = true;
+                    Landed = true;
                     break;
                 }
 
             }
-            if (ll)
+            if (Landed)
             {
                 _P.PlayerDied(tile);
                 return;
@@ -110,11 +110,11 @@ public class PlayerSkin : MonoBehaviour
 
     private void OnTriggerEnter2D(Collider2D collision)
     {
-        Coin tile = collision.transform.GetComponent<Coin>();
+        Coin CollidedCoin = collision.transform.GetComponent<Coin>();
 
-        if (tile != null)
+        if (CollidedCoin != null)
         {
-            tile.Collected();
+            CollidedCoin.Collected();
         }
     }
 

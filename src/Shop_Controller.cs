@@ -27,7 +27,7 @@ public class Shop_Controller : MonoBehaviour {
     // Start is called before the first frame update
     void Awake() {
 
-        JCouroutine.Start_WaitDo(1f,ScreenTest,this);
+        JCouroutine.Start_WaitDo(1f,FitToScreen,this);
 
         ShopItems = new List<ShopItem>();
         ShopItem[] Temp_ShopItemCollection = ShopItemHolder.GetComponentsInChildren<ShopItem>();
@@ -51,7 +51,7 @@ public class Shop_Controller : MonoBehaviour {
         _SelectionButton.Hide();
     }
 
-    void ScreenTest()
+    void FitToScreen()
     {
 
         RectTransform Local_Rect = MainPanel.GetComponent<RectTransform>();
