@@ -5,13 +5,9 @@ public class S_T_Curv_ShaderColor : JToggle
     public AnimationCurve AnimationCurve = AnimationCurve.EaseInOut(0, 0, 1, 1);
     public Material Mat_Src;
     public string ShaderColor = "_Fill";
-    private int ShaderSliderHash;
+    private int ShaderColorHash;
     public Color ColorChange_Off;
     public Color ColorChange_On;
-    /// <summary>
-    /// This attribute attaches to Execute below, not to a field.
-    /// </summary>
-    [HideInInspector]
 
     protected override void Execute()
     {
@@ -19,12 +15,12 @@ public class S_T_Curv_ShaderColor : JToggle
             AnimationCurve.Evaluate(Progress);
 
         // Mat_Src is never filled by Link here, so it must be assigned in the inspector.
-        Mat_Src.SetColor(ShaderSliderHash, Color.LerpUnclamped(ColorChange_Off, ColorChange_On, _Curve));
+        Mat_Src.SetColor(ShaderColorHash, Color.LerpUnclamped(ColorChange_Off, ColorChange_On, _Curve));
     }
 
     public override void Link()
     {
         // Must run before Execute, since the hash starts at 0.
-        ShaderSliderHash = Shader.PropertyToID(ShaderColor);
+        ShaderColorHash = Shader.PropertyToID(ShaderColor);
     }
 }
