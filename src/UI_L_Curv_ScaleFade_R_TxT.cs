@@ -28,8 +28,7 @@ public class UI_L_Curv_ScaleFade_R_TxT : JLoop
 
         for (int i = 0; i < RT_Src.Length; i++)
         {
-            // Scale arrays are indexed in step with RT_Src. Link sizes them only when it fills
-            // RT_Src itself.
+            // Scale arrays are indexed in step with RT_Src; Link sizes them to it.
             RT_Src[i].localScale = Vector3.LerpUnclamped(Scale_Off[i], Scale_On[i], Ratio);
         }
 
