@@ -52,7 +52,7 @@ public class UI_T_Curv_Fade_R_TxT : JToggle
 		System.Array.Resize(ref Fade_On, Img_Src.Length);
 		// Text linking is checked apart from Image linking, so one list can be filled by hand
 		// while the other is gathered automatically.
-		if (Img_Txt == null)
+		if(Img_Txt == null)
 		{
 			Img_Txt = GetComponentsInChildren<Text>();
 		}
